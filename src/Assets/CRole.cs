@@ -1,0 +1,7 @@
+/// <summary>
+/// 小偷类
+/// </summary>
+public class CRole:CPlayer
+{
+
+}

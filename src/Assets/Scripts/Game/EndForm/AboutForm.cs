@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class AboutForm : MonoBehaviour 
+{
+	void OnClickReturnBtn()
+	{
+		Global.audioMgr.PlayAudio("Close");
+		Global.AboutFormMgr.CloseForm();
+	}
+}

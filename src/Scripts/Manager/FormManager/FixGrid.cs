@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class FixGrid : MonoBehaviour {
+    public GoodsType goodtype;
+    public UISprite icon;
+    public UILabel label;
+
+}
