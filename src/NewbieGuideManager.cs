@@ -47,7 +47,7 @@ public class NewbieGuideManager
         }
     }
 
-    public void GuideFormCallBack( GameObject obj)
+    public void GuideFormCallBack( GameObject obj = null)
     {
         if (Global.MainFormMgr.mainform == null)
         {
@@ -235,7 +235,7 @@ public class NewbieGuideManager
     /// </summary>
     /// <param name="id">第几步骤.比如0代表初次出现页面,3代表进入地图</param>
     /// <returns></returns>
-    public bool CheckGuide(int id, string pass)
+    public bool CheckGuide(int id, string pass = "")
     {
         if (pass != string.Empty)
         {

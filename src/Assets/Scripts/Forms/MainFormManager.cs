@@ -113,7 +113,7 @@ public class MainFormManager
     {
         mainform.OpenBag();
     }
-    public void RemoveToolBox(bool isAppear, bool AllIsAppear = true)
+    public void RemoveToolBox(bool isAppear = false, bool AllIsAppear = true)
     {
         if (mainform != null)
         {

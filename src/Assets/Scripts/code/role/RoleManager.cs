@@ -338,7 +338,7 @@ public class RoleManager
         }
     }
 
-    public void AddSpeedToRole(bool isAdd)
+    public void AddSpeedToRole(bool isAdd = true)
     {
         Global.EasyTouchFormMgr.setRadialSpriteActive(isAdd);
         if (isAdd)

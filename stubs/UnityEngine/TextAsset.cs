@@ -1,0 +1,20 @@
+// Stand-in for Unity's TextAsset: the bytes of a data file (Resources .bytes/.txt) and the same as text.
+using System.Text;
+
+namespace UnityEngine
+{
+    public class TextAsset : Object
+    {
+        readonly byte[] data;
+
+        internal TextAsset(string name, byte[] data)
+        {
+            this.name = name;
+            this.data = data;
+        }
+
+        public byte[] bytes { get { return data; } }
+
+        public string text { get { return Encoding.UTF8.GetString(data); } }
+    }
+}

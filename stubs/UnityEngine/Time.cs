@@ -1,0 +1,13 @@
+// Stand-in for Unity's Time: simulated clock advanced by Player.Tick (deltaTime = step * timeScale).
+namespace UnityEngine
+{
+    public static class Time
+    {
+        public static float time { get; internal set; }
+        public static float deltaTime { get; internal set; }
+        public static float unscaledDeltaTime { get; internal set; }
+        public static float realtimeSinceStartup { get; internal set; }
+        public static int frameCount { get; internal set; }
+        public static float timeScale = 1f;
+    }
+}
