@@ -1,6 +1,6 @@
 // Stand-in for Unity's AndroidJavaClass/AndroidJavaObject: only the carrier-billing activity that StoreManager talks to.
 // "UnitCallInit" is answered by SendMessage JavaCallAndriodInit(channel) to the StoreManager's object (channel from
-// env GAME_CHANNEL, default "0"); every "BuyProduct" is answered unpaid by AndroidBuyResult("2"), unless a test set
+// env GAME_CHANNEL, default "移动MM"); every "BuyProduct" is answered unpaid by AndroidBuyResult("2"), unless a test set
 // AndroidJavaObject.NextBuyPaid, which makes the next answer "1" (paid). Answers arrive on the next frame, as
 // UnitySendMessage from Java does.
 using System;
@@ -19,7 +19,7 @@ namespace UnityEngine
             {
                 case "UnitCallInit":
                     string channel = Environment.GetEnvironmentVariable("GAME_CHANNEL");
-                    Answer("JavaCallAndriodInit", string.IsNullOrEmpty(channel) ? "0" : channel);
+                    Answer("JavaCallAndriodInit", string.IsNullOrEmpty(channel) ? "移动MM" : channel);
                     break;
                 case "BuyProduct":
                     string result = NextBuyPaid ? "1" : "2";

@@ -1,7 +1,9 @@
 // Stand-in for Unity's 2D physics: Collider2D shapes (box, circle, polygon, edge), Rigidbody2D, Physics2D queries
 // (OverlapPointAll, RaycastAll) and the per-frame step that moves rigidbodies by their velocity and sends
 // OnTriggerEnter2D/Stay2D/Exit2D when shapes start, keep or stop overlapping (at least one of the two a trigger).
-// No forces, no collision response. Shapes are taken flat (x, y) from their transform's position/rotation/lossyScale.
+// Colliders on the same object or moving with the same Rigidbody2D do not meet. Messages go to each collider's own
+// object. No forces, no collision response (solid colliders do not stop a moving body).
+// Shapes are taken flat (x, y) from their transform's position/rotation/lossyScale.
 using System;
 using System.Collections.Generic;
 
