@@ -1,6 +1,7 @@
 // Test helper: runs the start (example/, built beside the tests) as a user would, with its own data folder
 // and scene folder, feeding the commands on standard input and returning what it prints.
 using System.Diagnostics;
+using System.Runtime.CompilerServices;
 
 public sealed class GameRun : IDisposable
 {
@@ -21,7 +22,7 @@ public sealed class GameRun : IDisposable
         {
             RedirectStandardInput = true,
             RedirectStandardOutput = true,
-            WorkingDirectory = AppContext.BaseDirectory,
+            WorkingDirectory = Root(),
         };
         info.Environment["GAME_DATA_DIR"] = DataDir;
         info.Environment["GAME_SCENES"] = ScenesDir;
@@ -33,6 +34,12 @@ public sealed class GameRun : IDisposable
         string text = output.Result;
         Assert.DoesNotContain("Exception:", text);
         return text;
+    }
+
+    // the repository (where src/Assets is), from where this file was compiled
+    public static string Root([CallerFilePath] string file = "")
+    {
+        return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(file), "..", ".."));
     }
 
     public void Dispose()
