@@ -25,7 +25,7 @@ public class HttpRequest
             case RequestType.Get:
                 if (Parameters != null)
                 {
-                    StringBuilder UrlBuilder = new StringBuilder();
+                    StringBuilder UrlBuilder = new StringBuilder(Url);
                     for (int i = 0; i < Parameters.Length; i++)
                         UrlBuilder.Append(Parameters[i]);
                     Url = UrlBuilder.ToString();
