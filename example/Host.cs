@@ -151,7 +151,7 @@ public class Host
         EasyJoystick.RaiseTouchUp(Joystick);
     }
 
-    //"屏幕": obj 下面活动的对象, 带文字, 图片名, 滑块值和位置
+    //"屏幕": obj 下面活动的对象, 带文字, 图片名, 滑块值, 不是白色的颜色, 相机大小和位置
     void Show(string obj)
     {
         GameObject go = Find(obj);
@@ -167,6 +167,8 @@ public class Host
             if (c is UISprite) sb.Append(" sprite=" + ((UISprite)c).spriteName);
             if (c is UISprite && ((UISprite)c).fillAmount < 1) sb.Append(" fill=" + ((UISprite)c).fillAmount.ToString("0.00", CultureInfo.InvariantCulture));
             if (c is UISlider) sb.Append(" slider=" + ((UISlider)c).value.ToString("0.00", CultureInfo.InvariantCulture));
+            if (c is Camera) sb.Append(" size=" + ((Camera)c).orthographicSize.ToString("0.00", CultureInfo.InvariantCulture));
+            if (c is UIWidget && ((UIWidget)c).color != Color.white) sb.Append(" color=" + ((UIWidget)c).color);
         }
         Vector3 p = depth == 0 ? t.position : t.localPosition;
         if (p != Vector3.zero) sb.Append(" at " + p);
