@@ -3,9 +3,10 @@
 //   # comment
 //   Root #Tag !inactive at (x,y,z): Comp1(field=value, ...), Comp2
 //     Child: Comp             (two spaces of indent per level; a line without ':' has no components)
-// Values: numbers, true/false, null, "strings", enum member names, (x,y) (x,y,z) (r,g,b,a), [a, b] for arrays and
-// Lists, @Name or @Path/To/Child for another object of the same file (a GameObject field gets the object, a
-// Transform field its transform, another Component-typed field its component of that type).
+// Values: numbers, true/false, null, "strings", enum member names, (x,y) (x,y,z) (r,g,b,a), (w,h) for a Texture2D
+// field (a blank texture of that size), [a, b] for arrays and Lists, @Name or @Path/To/Child for another object of
+// the same file (a GameObject field gets the object, a Transform field its transform, another Component-typed field
+// its component of that type).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -255,6 +256,11 @@ namespace UnityEngine
                     return ctor.Invoke(args.ToArray());
                 }
                 throw new FormatException(where + ": " + type.Name + " cannot be made from " + v);
+            }
+            if (v.StartsWith("(") && v.EndsWith(")") && type == typeof(Texture2D))
+            {
+                string[] size = v.Substring(1, v.Length - 2).Split(',');
+                if (size.Length == 2) return new Texture2D(int.Parse(size[0].Trim()), int.Parse(size[1].Trim()));
             }
             throw new FormatException(where + ": cannot read " + v + " as " + type.Name);
         }
