@@ -1,8 +1,8 @@
 // Stand-in for Unity's player loop: the host (example/ or a test) calls Player.Tick(seconds) once per frame.
-// A frame: Time advances, Start (once, before the first Update), Update, due Invokes, coroutines, LateUpdate,
-// the 2D physics step, then the Destroys that are due. Awake/OnEnable/OnDisable/OnDestroy are sent when objects
-// are added, (de)activated, enabled/disabled or destroyed. An exception in a script is printed (as Unity logs
-// it), kept in Player.Errors, and the frame goes on.
+// A frame: Time advances, Start (once, before the first Update), FixedUpdate (once a frame), Update, due Invokes,
+// coroutines, LateUpdate, the 2D physics step, then the Destroys that are due. Awake/OnEnable/OnDisable/OnDestroy
+// are sent when objects are added, (de)activated, enabled/disabled or destroyed. An exception in a script is printed
+// (as Unity logs it), kept in Player.Errors, and the frame goes on.
 using System;
 using System.Collections.Generic;
 
@@ -40,6 +40,8 @@ namespace UnityEngine
                 object r = Messages.Call(mb, "Start", null);
                 if (r is System.Collections.IEnumerator) Coroutines.Start(mb, (System.Collections.IEnumerator)r, "Start");
             }
+            foreach (MonoBehaviour mb in Behaviours())
+                if (mb.started && Runs(mb)) Messages.Call(mb, "FixedUpdate", null);
             foreach (MonoBehaviour mb in Behaviours())
                 if (mb.started && Runs(mb)) Messages.Call(mb, "Update", null);
             RunInvokes();

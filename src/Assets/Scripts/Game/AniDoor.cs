@@ -113,7 +113,7 @@ public class AniDoor : MonoBehaviour
         {
             float tempX = -(SceneManager.BlockWidth / 2 * (ME.position.x - ME.position.y) / 100f);
             float tempY = (SceneManager.BlockHeight / 2 * (ME.position.y + ME.position.x) / 100f);
-            Global.SceneMgr.SceneInit(ME.aim, new Vector3(tempX, tempY, 0));//跳转场景
+            Global.SceneMgr.SceneInit(ME.aim, new Vector3(tempX, tempY, 0), false);//跳转场景
             Global.RoleMgr.RoleModel.transform.localPosition = new Vector3(tempX, tempY, 0);
         }
     }
