@@ -169,15 +169,22 @@ public class Host
             if (c is UISlider) sb.Append(" slider=" + ((UISlider)c).value.ToString("0.00", CultureInfo.InvariantCulture));
             if (c is Camera) sb.Append(" size=" + ((Camera)c).orthographicSize.ToString("0.00", CultureInfo.InvariantCulture));
             if (c is UIWidget && ((UIWidget)c).color != Color.white) sb.Append(" color=" + ((UIWidget)c).color);
+            if (c is Animation && AnimPlaying.GetValue(c) != null) sb.Append(" anim=\"" + AnimPlaying.GetValue(c) + "\"");
         }
         Vector3 p = depth == 0 ? t.position : t.localPosition;
         if (p != Vector3.zero) sb.Append(" at " + p);
+        Vector3 e = t.localRotation.eulerAngles;
+        int[] r = { (int)Math.Round(e.x) % 360, (int)Math.Round(e.y) % 360, (int)Math.Round(e.z) % 360 };
+        if (r[0] != 0 || r[1] != 0 || r[2] != 0) sb.Append(" rot=(" + r[0] + ", " + r[1] + ", " + r[2] + ")");
         output.WriteLine(sb.ToString());
         foreach (Transform child in t)
         {
             if (child.gameObject.activeSelf) Show(child, depth + 1);
         }
     }
+
+    //Animation 正在放的片段 (占位的 Animation 只记着它)
+    static readonly FieldInfo AnimPlaying = typeof(Animation).GetField("playing", BindingFlags.Instance | BindingFlags.NonPublic);
 
     //按名字 (或 "名字(Clone)", 或 A/B 路径) 找活动对象
     static GameObject Find(string name)
