@@ -189,4 +189,23 @@ public class ToolTests
         Assert.InRange(thief[0] - ally[0], 0.1f, 0.6f);                        // following him
         Assert.DoesNotContain("FailedTipsForm", o);
     }
+
+    [Fact]
+    public void AGuardWhoWalksIntoAFlowerIsBesetByBeesForFiveSecondsAndTheFlowerIsUsedUp()
+    {
+        using GameRun game = new GameRun();
+        Save(game, 26, (GoodsType.flower, 1));
+        game.Scene("GameScene/27-1", Level("27-1", Guard));
+        string o = Run(game, Play("Flower"), Use(1), new[] { Cell57, "wait 2", StandIn, "wait 3", StandIn, "show flower",
+            "wait 8", StandIn, "show flower", "show NPC_Nor" });
+
+        Assert.Contains("anim=\"Take mifeng\"", Shown(o, 1));                 // its stand-in fights the bees
+        Assert.Contains("anim=\"Take mifeng\"", Shown(o, 2));
+        Assert.Contains("flower at (0.7, 2.4", Shown(o, 3));                  // cell (5,7)
+        Assert.Contains("error: no active object NPC_Nor(Clone)(Clone)", Shown(o, 4));   // the original is back
+        Assert.Contains("error: no active object flower", Shown(o, 5));
+        Assert.Contains("Take walk", Shown(o, 6));
+        Assert.DoesNotContain("FailedTipsForm", o);
+        Assert.Equal(0, Owned(game, GoodsType.flower));
+    }
 }
