@@ -2,7 +2,9 @@
 // (OverlapPointAll, RaycastAll) and the per-frame step that moves rigidbodies by their velocity and sends
 // OnTriggerEnter2D/Stay2D/Exit2D when shapes start, keep or stop overlapping (at least one of the two a trigger).
 // Colliders on the same object or moving with the same Rigidbody2D do not meet. Messages go to each collider's own
-// object. No forces, no collision response (solid colliders do not stop a moving body).
+// object. A pair ends without Exit when one of its colliders is switched off (enabled = false): the game expects it
+// (the TV keeps the NPC whose hidden original it tracks; RoleControl ends the box's NPC timer itself). No forces, no
+// collision response (solid colliders do not stop a moving body).
 // Shapes are taken flat (x, y) from their transform's position/rotation/lossyScale.
 using System;
 using System.Collections.Generic;
@@ -191,7 +193,7 @@ namespace UnityEngine
             Dictionary<long, Collider2D[]> before = touching;
             touching = now;
             foreach (KeyValuePair<long, Collider2D[]> p in before)
-                if (!now.ContainsKey(p.Key)) Send(p.Value, "OnTriggerExit2D");
+                if (!now.ContainsKey(p.Key) && p.Value[0].enabled && p.Value[1].enabled) Send(p.Value, "OnTriggerExit2D");
             foreach (KeyValuePair<long, Collider2D[]> p in now)
                 Send(p.Value, before.ContainsKey(p.Key) ? "OnTriggerStay2D" : "OnTriggerEnter2D");
         }

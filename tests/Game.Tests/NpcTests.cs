@@ -152,4 +152,27 @@ public class NpcTests
         Assert.Equal(2.8f, a[1], 1);
         Assert.True(b[0] < a[0] - 0.5f, woke);                         // running its path
     }
+
+    [Fact]
+    public void ATvTheThiefSwitchesOnDrawsTheGuardToSitAndWatchUntilItGoesOffThenHePatrolsAgain()
+    {
+        // the thief starts inside Open (the click area wakes); Press is at screen (420,140); the seat (3,6) is world (1, 2.22)
+        const string Area = "PolygonCollider2D(isTrigger=true, enabled=false, points=[(-0.2,0), (0.2,0), (0.2,0.4), (-0.2,0.4)])";
+        using GameRun game = Game(1, Guard, "TV1 at (0.7,1.2,0): TV(NpcPosition=[(3,6)])", "  Television",
+            "    Effect #TV: SpriteRenderer, " + Area, "    TvTime_daojishi: SpriteRenderer, Animator", "    Tvshengbo: SpriteRenderer",
+            "    Press #TV: TVPress(target=@TV1/Television), " + Area,
+            "    Open #TV: TVOpen(target=@TV1/Television), PolygonCollider2D(isTrigger=true, points=[(-1,-0.6), (1,-0.6), (1,0.6), (-1,0.6)])",
+            "    ResponseArea #TV: CircleCollider2D(isTrigger=true, radius=2.5)");
+        string o = Play(game, 1, "wait 0.5", "click 420 140", "wait 6", "show \"NPC_Nor(Clone)(Clone)\"",
+            "wait 52", "show \"NPC_Nor(Clone)(Clone)\"", "show NPC_Nor");
+        string watching = Shown(o, 1);                                 // 3 s countdown, then the guard's stand-in sits
+        Assert.Equal(1f, At(watching)[0], 1);
+        Assert.Equal(2.2f, At(watching)[1], 1);
+        Assert.Contains("anim=\"Take stand\"", watching);
+        Assert.DoesNotContain("View", watching);
+        Assert.Contains("error: no active object NPC_Nor(Clone)(Clone)", Shown(o, 2));   // 50 s later the TV is off
+        Assert.Contains("anim=\"Take walk\"", Shown(o, 3));           // and the guard walks his path
+        Assert.Equal(2.8f, At(Shown(o, 3))[1], 1);
+        Assert.DoesNotContain("FailedTipsForm", o);
+    }
 }
