@@ -2,21 +2,6 @@
 // In-process tests point GAME_DATA_DIR (Application.persistentDataPath) at their own folder and put it back.
 public class DataTests
 {
-    // runs `body` with GAME_DATA_DIR = dir and the repository as the current folder (where Resources are found)
-    static void InDataDir(string dir, Action body)
-    {
-        string before = Environment.GetEnvironmentVariable("GAME_DATA_DIR");
-        string cwd = Directory.GetCurrentDirectory();
-        Environment.SetEnvironmentVariable("GAME_DATA_DIR", dir);
-        Directory.SetCurrentDirectory(GameRun.Root());
-        try { body(); }
-        finally
-        {
-            Environment.SetEnvironmentVariable("GAME_DATA_DIR", before);
-            Directory.SetCurrentDirectory(cwd);
-        }
-    }
-
     // level 3 (index 2): stars 1 and 2, hidden item 4, final treasure; 1234 gold and 5 of item 2
     static void SaveSome()
     {

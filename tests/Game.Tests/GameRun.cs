@@ -1,7 +1,9 @@
 // Test helper: runs the start (example/, built beside the tests) as a user would, with its own data folder
 // and scene folder, feeding the commands on standard input and returning what it prints.
 using System.Diagnostics;
+using System.Globalization;
 using System.Runtime.CompilerServices;
+using System.Text.RegularExpressions;
 
 public sealed class GameRun : IDisposable
 {
@@ -34,6 +36,48 @@ public sealed class GameRun : IDisposable
         string text = output.Result;
         Assert.DoesNotContain("Exception:", text);
         return text;
+    }
+
+    // the newbie guide's first step (the intro comic) already seen, so a start opens the title menu
+    public const string Guide = "011020030040050060070080090100110120130140150160170180190200210220230240250260270280290300";
+
+    // PlayerPrefs.txt of a save past the intro comic with `maxLevelPass` levels passed
+    public static void PastComic(string dir, int maxLevelPass) => File.WriteAllText(Path.Combine(dir, "PlayerPrefs.txt"),
+        "{\"MaxLevelPass\": \"i:" + maxLevelPass + "\", \"Guide\": \"s:" + Guide + "\"}");
+
+    public void PastComic(int maxLevelPass) => PastComic(DataDir, maxLevelPass);
+
+    // runs `body` in-process with GAME_DATA_DIR = dir and the repository as the current folder (where Resources
+    // are found), then puts both back
+    public static void InDataDir(string dir, Action body)
+    {
+        string before = Environment.GetEnvironmentVariable("GAME_DATA_DIR"), cwd = Directory.GetCurrentDirectory();
+        Environment.SetEnvironmentVariable("GAME_DATA_DIR", dir);
+        Directory.SetCurrentDirectory(Root());
+        try { body(); }
+        finally
+        {
+            Environment.SetEnvironmentVariable("GAME_DATA_DIR", before);
+            Directory.SetCurrentDirectory(cwd);
+        }
+    }
+
+    // the game's DataManager on this run's data folder
+    public void InData(Action<DataManager> use) => InDataDir(DataDir, () => use(new DataManager()));
+
+    // title menu -> map -> level n (the red man walks there) -> level info -> start; the caller waits for the loading
+    public static string[] ToLevel(int n) => new[] { "wait 1", "call StartForm OnStart", "wait 1", $"call LevelForm OnLevelClick {n}",
+        "wait 3", $"call LevelForm OnLevelClick {n}", "wait 1", "call LevelInfoForm OnStart" };
+
+    // the part of the output after the n-th "> show"
+    public static string Shown(string output, int n) => output.Split("> show")[n];
+
+    // the first position "at (x, y, z)" in a `show` block
+    public static float[] At(string shown)
+    {
+        Match m = Regex.Match(shown, @"at \(([-\d.]+), ([-\d.]+), ([-\d.]+)\)");
+        Assert.True(m.Success, shown);
+        return new[] { 1, 2, 3 }.Select(i => float.Parse(m.Groups[i].Value, CultureInfo.InvariantCulture)).ToArray();
     }
 
     // the repository (where src/Assets is), from where this file was compiled

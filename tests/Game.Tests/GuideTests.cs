@@ -2,8 +2,6 @@
 // that a level shows on its first visit (MainForm.GuideDialog); the tutorial level "0-1" (GuideForm01, TreasureGuide).
 public class GuideTests
 {
-    const string Guide = "011020030040050060070080090100110120130140150160170180190200210220230240250260270280290300";
-
     // a small room; "0-1" also has the hidden item at grid (5,8) and the tutorial's TreasureGuide
     static string Level(string id) =>
         $"# {id}: 测试关卡\n" +
@@ -14,16 +12,9 @@ public class GuideTests
         "  Guide: TreasureGuide(HideTreasure2D=@HideItem, HidePos=@HidePos, HidePosition=@HideItem)\n" +
         "    HidePos !inactive at (1.05,3.02,0): SpriteRenderer\n");
 
-    static void Save(GameRun game, int maxPass) =>
-        File.WriteAllText(Path.Combine(game.DataDir, "PlayerPrefs.txt"),
-            "{\"MaxLevelPass\": \"i:" + maxPass + "\", \"Guide\": \"s:" + Guide + "\"}");
-
     // title menu -> map -> level n -> level info -> start (and the loadout's GO, except for the tutorial)
-    static string[] Enter(int n) => new[] { "wait 1", "call StartForm OnStart", "wait 1", $"call LevelForm OnLevelClick {n}",
-        "wait 3", $"call LevelForm OnLevelClick {n}", "wait 1", "call LevelInfoForm OnStart", "wait 3" }
+    static string[] Enter(int n) => ToLevel(n).Append("wait 3")
         .Concat(n == 0 ? new string[0] : new[] { "call GoodsForm OnStart", "wait 1" }).ToArray();
-
-    static string Shown(string output, int n) => output.Split("> show")[n];
 
     [Fact]
     public void ANewSaveStartsTheTutorialLevelAndItsGuideLeadsToTheHiddenItem()
@@ -62,7 +53,7 @@ public class GuideTests
     public void AnIntroCardShowsOnTheFirstVisitOnlyAndTheJoystickWaitsForIt()
     {
         using GameRun game = new GameRun();
-        Save(game, 17);
+        game.PastComic(17);
         game.Scene("GameScene/18-1", Level("18-1"));
         string o = game.Play(Enter(18).Concat(new[] { "show",
             "call ToolsAny/Tap OnPress true", "show Dialog", "call ToolsAny/Tap OnPress true", "wait 0.2", "show Dialog",
@@ -87,7 +78,7 @@ public class GuideTests
     public void ALevelAlreadyPassedShowsNoCard()
     {
         using GameRun game = new GameRun();
-        Save(game, 17);
+        game.PastComic(17);
         game.Scene("GameScene/16-1", Level("16-1"));
         string o = game.Play(Enter(16).Append("show").Append("quit").ToArray());
 

@@ -1,6 +1,5 @@
 // Jobs 13-15: play a level from the level map: loading, the loadout (GoodsForm), the HUD (MainForm), moving the
 // thief with the joystick, the camera and the zoom, pause. Each test writes its own small level view.
-using System.Globalization;
 using System.Text.RegularExpressions;
 
 public class LevelTests
@@ -14,50 +13,16 @@ public class LevelTests
         $"  Guard: NpcMsg(path=[({w - 1},0), ({w - 1},1)]), NpcBase(m_npcType=normal, moveSpeed=1.4, pursueSpeed=1.8, isMoneyEffective=true, " +
         "isBoxEffective=true, isNeedleEffective=true, isFlowerEffective=true, isPoisonEffective=true, isPretendEffective=true, isMedicineEffective=true)\n";
 
-    // a save past the intro comic with `maxPass` levels passed, and `money` of the money tool (item 1) owned
-    static void Save(GameRun game, int maxPass, int money = 0)
-    {
-        File.WriteAllText(Path.Combine(game.DataDir, "PlayerPrefs.txt"), "{\"MaxLevelPass\": \"i:" + maxPass +
-            "\", \"Guide\": \"s:011020030040050060070080090100110120130140150160170180190200210220230240250260270280290300\"}");
-        if (money == 0) return;
-        string before = Environment.GetEnvironmentVariable("GAME_DATA_DIR"), cwd = Directory.GetCurrentDirectory();
-        Environment.SetEnvironmentVariable("GAME_DATA_DIR", game.DataDir);
-        Directory.SetCurrentDirectory(GameRun.Root());
-        try
-        {
-            DataManager dm = new DataManager();
-            dm.IM.AddItme(money, (int)GoodsType.money);
-            dm.SaveData();
-        }
-        finally
-        {
-            Environment.SetEnvironmentVariable("GAME_DATA_DIR", before);
-            Directory.SetCurrentDirectory(cwd);
-        }
-    }
-
-    // title menu -> map -> walk to level n -> level info -> start -> loaded
-    static string[] ToLoadout(int n) => new[] { "wait 1", "call StartForm OnStart", "wait 1", $"call LevelForm OnLevelClick {n}",
-        "wait 3", $"call LevelForm OnLevelClick {n}", "wait 1", "call LevelInfoForm OnStart", "wait 0.1", "show LoadingForm", "wait 3" };
-
-    static string[] Cmds(int n, params string[] more) => ToLoadout(n).Concat(more).Append("quit").ToArray();
-
-    // the part of the output after the n-th "> show"
-    static string Shown(string output, int n) => output.Split("> show")[n];
-
-    // the position that `show OBJ` printed for OBJ
-    static float[] At(string shown)
-    {
-        Match m = Regex.Match(shown, @"at \(([-\d.]+), ([-\d.]+), ([-\d.]+)\)");
-        Assert.True(m.Success, shown);
-        return new[] { 1, 2, 3 }.Select(i => float.Parse(m.Groups[i].Value, CultureInfo.InvariantCulture)).ToArray();
-    }
+    // title menu -> level n -> start -> loaded (the loading screen seen on the way), then `more`, then quit
+    static string[] Cmds(int n, params string[] more) =>
+        ToLevel(n).Concat(new[] { "wait 0.1", "show LoadingForm", "wait 3" }).Concat(more).Append("quit").ToArray();
 
     [Fact]
     public void StartingALevelLoadsItAndTheLoadoutGoesIntoTheHud()
     {
         using GameRun game = new GameRun();
-        Save(game, 0, money: 3);
+        game.PastComic(0);
+        game.InData(dm => { dm.IM.AddItme(3, (int)GoodsType.money); dm.SaveData(); });   // 3 of the money tool owned
         game.Scene("GameScene/1-1", Level("1-1", 6, 4, "(1,1)"));
         string o = game.Play(Cmds(1, "joystick 1 0 1", "show GoodsForm", "show MainObject/BG", "show RoleModel", "show NPC_Nor",
             "call Own/Money OnPress true", "show GoodsForm", "call GoodsForm OnStart", "wait 1.2", "show MainForm", "show EasyTouchForm"));
@@ -92,7 +57,7 @@ public class LevelTests
     public void TheJoystickMovesTheThiefWithSpeedUpTheCameraFollowsAndPinchZooms()
     {
         using GameRun game = new GameRun();
-        Save(game, 10);
+        game.PastComic(10);
         game.Scene("GameScene/11-1", Level("11-1", 16, 16, "(7,7)"));
         string o = game.Play(Cmds(11, "call GoodsForm OnStart", "wait 1", "show RoleModel",
             "joystick 1 0 1", "show RoleModel", "show \"Main Camera\"",
@@ -128,7 +93,7 @@ public class LevelTests
     public void PauseStopsTheLevelThenContinuesRestartsOrGoesBackToTheMap()
     {
         using GameRun game = new GameRun();
-        Save(game, 0);
+        game.PastComic(0);
         game.Scene("GameScene/1-1", Level("1-1", 6, 6, "(2,2)"));
         string o = game.Play(Cmds(1, "call Own/Money OnPress true", "show ToolBox", "call GoodsForm OnStart", "wait 2",
             "call MainForm OnPause", "wait 3", "show",

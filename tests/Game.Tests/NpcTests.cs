@@ -25,18 +25,14 @@ public class NpcTests
     static GameRun Game(int level, params string[] objects)
     {
         GameRun game = new GameRun();
-        File.WriteAllText(Path.Combine(game.DataDir, "PlayerPrefs.txt"), "{\"MaxLevelPass\": \"i:" + (level - 1) +
-            "\", \"Guide\": \"s:011020030040050060070080090100110120130140150160170180190200210220230240250260270280290300\"}");
+        game.PastComic(level - 1);
         game.Scene($"GameScene/{level}-1", Level($"{level}-1", objects));
         return game;
     }
 
     // title menu -> map -> level -> loadout -> GO, then the commands
-    static string Play(GameRun game, int level, params string[] more) => game.Play(new[] { "wait 1", "call StartForm OnStart",
-        "wait 1", $"call LevelForm OnLevelClick {level}", "wait 3", $"call LevelForm OnLevelClick {level}", "wait 1",
-        "call LevelInfoForm OnStart", "wait 3", "call GoodsForm OnStart", "wait 0.5" }.Concat(more).Append("quit").ToArray());
-
-    static string Shown(string output, int n) => output.Split("> show")[n];
+    static string Play(GameRun game, int level, params string[] more) => game.Play(ToLevel(level)
+        .Concat(new[] { "wait 3", "call GoodsForm OnStart", "wait 0.5" }).Concat(more).Append("quit").ToArray());
 
     static float[] At(string shown, string name = "")
     {

@@ -17,17 +17,13 @@ public class ObjectiveTests
     static GameRun Game()
     {
         GameRun game = new GameRun();
-        File.WriteAllText(Path.Combine(game.DataDir, "PlayerPrefs.txt"), "{\"MaxLevelPass\": \"i:0\", \"Guide\": " +
-            "\"s:011020030040050060070080090100110120130140150160170180190200210220230240250260270280290300\"}");
+        game.PastComic(0);
         return game;
     }
 
     // title menu -> level 1 -> loadout -> GO, then `more`, then quit
-    static string Play(GameRun game, params string[] more) => game.Play(new[] { "wait 1", "call StartForm OnStart", "wait 1",
-        "call LevelForm OnLevelClick 1", "wait 3", "call LevelForm OnLevelClick 1", "wait 1", "call LevelInfoForm OnStart",
-        "wait 3", "call GoodsForm OnStart", "wait 1" }.Concat(more).Append("quit").ToArray());
-
-    static string Shown(string output, int n) => output.Split("> show")[n];
+    static string Play(GameRun game, params string[] more) =>
+        game.Play(ToLevel(1).Concat(new[] { "wait 3", "call GoodsForm OnStart", "wait 1" }).Concat(more).Append("quit").ToArray());
 
     [Fact]
     public void AKeyOpensTheLockedDoorToTheNextRoomAFakeDoorTricksAndTheTeleportKeepsTheKeys()

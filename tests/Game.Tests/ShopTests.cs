@@ -18,11 +18,8 @@ public class ShopTests
         MemoryStream z = new MemoryStream();
         using (ZLibStream s = new ZLibStream(z, CompressionLevel.Fastest)) s.Write(raw);
         File.WriteAllBytes(Path.Combine(dir, "HNNSavedData3.xml"), Swap(z.ToArray()));
-        File.WriteAllText(Path.Combine(dir, "PlayerPrefs.txt"), "{\"MaxLevelPass\": \"i:" + maxLevelPass + "\", \"Guide\": \"s:" + Guide + "\"}");
+        PastComic(dir, maxLevelPass);
     }
-
-    // the intro comic already seen (the first guide step done), so a start opens the title menu
-    const string Guide = "011020030040050060070080090100110120130140150160170180190200210220230240250260270280290300";
 
     // gold and the counts of items 0-7 in the save
     static int[] Saved(string dir)
@@ -119,48 +116,46 @@ public class ShopPaidTests
     public void APaidAnswerCreditsTheGoldAndMarksTheGiftPackBought()
     {
         string dir = Directory.CreateTempSubdirectory("thief-shop").FullName;
-        string before = Environment.GetEnvironmentVariable("GAME_DATA_DIR"), cwd = Directory.GetCurrentDirectory();
         ShopTests.Prepare(dir, 0);
-        Environment.SetEnvironmentVariable("GAME_DATA_DIR", dir);
-        Directory.SetCurrentDirectory(GameRun.Root());
         try
         {
-            Player.Reset();
-            PlayerPrefs.Reload();
-            Global.DataMgr = null;
-            StringWriter output = new StringWriter();
-            Host host = new Host(output);
-            host.Boot();
-            // the gold tab, four to the right: the first-purchase pack (999 gold)
-            host.Run("wait 1");
-            host.Run("call StartForm OnShop");
-            host.Run("call ShopForm OnMoney");
-            for (int i = 0; i < 4; i++)
+            InDataDir(dir, () =>
             {
-                host.Run("call ShopForm OnClickRightBtn");
-                host.Run("call ShopForm OnReleaseRightBtn");
-            }
-            host.Run("show ShopForm/MoneyPanel/BigMoneyFrame");
-            host.Run("call ShopForm OnClickBigMoneyFrame");
-            AndroidJavaObject.NextBuyPaid = true;
-            host.Run("call ShopForm OnDeal");
-            host.Run("wait 1");
-            int mark = output.ToString().Length;
-            host.Run("show ShopForm");
-            string text = output.ToString();
-            Assert.Empty(Player.Errors);
-            Assert.Contains("icon sprite=box1", text.Substring(0, mark));
-            Assert.Equal(999, Global.DataMgr.IM.MoneyValue);
-            Assert.Equal(1, PlayerPrefs.GetInt("ANDROIDGift1"));
-            string shown = text.Substring(mark);
-            Assert.Contains("HaveMoney label=\"999\"", shown);
-            Assert.DoesNotContain("box1", shown);
-            Assert.Contains("gift1 sprite=frame", shown);
+                Player.Reset();
+                PlayerPrefs.Reload();
+                Global.DataMgr = null;
+                StringWriter output = new StringWriter();
+                Host host = new Host(output);
+                host.Boot();
+                // the gold tab, four to the right: the first-purchase pack (999 gold)
+                host.Run("wait 1");
+                host.Run("call StartForm OnShop");
+                host.Run("call ShopForm OnMoney");
+                for (int i = 0; i < 4; i++)
+                {
+                    host.Run("call ShopForm OnClickRightBtn");
+                    host.Run("call ShopForm OnReleaseRightBtn");
+                }
+                host.Run("show ShopForm/MoneyPanel/BigMoneyFrame");
+                host.Run("call ShopForm OnClickBigMoneyFrame");
+                AndroidJavaObject.NextBuyPaid = true;
+                host.Run("call ShopForm OnDeal");
+                host.Run("wait 1");
+                int mark = output.ToString().Length;
+                host.Run("show ShopForm");
+                string text = output.ToString();
+                Assert.Empty(Player.Errors);
+                Assert.Contains("icon sprite=box1", text.Substring(0, mark));
+                Assert.Equal(999, Global.DataMgr.IM.MoneyValue);
+                Assert.Equal(1, PlayerPrefs.GetInt("ANDROIDGift1"));
+                string shown = text.Substring(mark);
+                Assert.Contains("HaveMoney label=\"999\"", shown);
+                Assert.DoesNotContain("box1", shown);
+                Assert.Contains("gift1 sprite=frame", shown);
+            });
         }
         finally
         {
-            Environment.SetEnvironmentVariable("GAME_DATA_DIR", before);
-            Directory.SetCurrentDirectory(cwd);
             Directory.Delete(dir, true);
         }
     }

@@ -1,8 +1,5 @@
 // Job 18: tools from the in-level toolbar: throwing a tool onto a tapped floor tile, picking it back up, the
 // cardboard box, the makeup box and the potion; bought tools are taken off the save data.
-using System.Globalization;
-using System.Text.RegularExpressions;
-
 public class ToolTests
 {
     // a room with the thief starting on grid (1,1): 6x6 and empty, or 10x10 with a guard walking the `guard` path
@@ -16,9 +13,8 @@ public class ToolTests
     // a save past the intro comic with `maxPass` levels passed and the given tools owned (bought)
     static void Save(GameRun game, int maxPass, params (GoodsType type, int count)[] tools)
     {
-        File.WriteAllText(Path.Combine(game.DataDir, "PlayerPrefs.txt"), "{\"MaxLevelPass\": \"i:" + maxPass +
-            "\", \"Guide\": \"s:011020030040050060070080090100110120130140150160170180190200210220230240250260270280290300\"}");
-        InData(game, dm =>
+        game.PastComic(maxPass);
+        game.InData(dm =>
         {
             foreach ((GoodsType type, int count) in tools) dm.IM.AddItme(count, (int)type);
             dm.SaveData();
@@ -29,26 +25,12 @@ public class ToolTests
     static int Owned(GameRun game, GoodsType type)
     {
         int n = 0;
-        InData(game, dm => n = dm.IM.ItmeValue[(int)type]);
+        game.InData(dm => n = dm.IM.ItmeValue[(int)type]);
         return n;
     }
 
-    static void InData(GameRun game, Action<DataManager> use)
-    {
-        string before = Environment.GetEnvironmentVariable("GAME_DATA_DIR"), cwd = Directory.GetCurrentDirectory();
-        Environment.SetEnvironmentVariable("GAME_DATA_DIR", game.DataDir);
-        Directory.SetCurrentDirectory(GameRun.Root());
-        try { use(new DataManager()); }
-        finally
-        {
-            Environment.SetEnvironmentVariable("GAME_DATA_DIR", before);
-            Directory.SetCurrentDirectory(cwd);
-        }
-    }
-
     // level 27 (all tools known; its free tool in Grid0 is one vertigo nail), `loadout` taken into Grid1-3, GO
-    static string[] Play(params string[] loadout) => new[] { "wait 1", "call StartForm OnStart", "wait 1", "call LevelForm OnLevelClick 27",
-        "wait 3", "call LevelForm OnLevelClick 27", "wait 1", "call LevelInfoForm OnStart", "wait 3" }
+    static string[] Play(params string[] loadout) => ToLevel(27).Append("wait 3")
         .Concat(loadout.Select(o => $"call Own/{o} OnPress true")).Concat(new[] { "call GoodsForm OnStart", "wait 1" }).ToArray();
 
     // open the toolbar and press a slot of it
@@ -59,15 +41,6 @@ public class ToolTests
     const string Cell13 = "touch 280 122", Cell24 = "touch 280 162";
 
     static string Run(GameRun game, params string[][] parts) => game.Play(parts.SelectMany(p => p).Append("quit").ToArray());
-
-    static string Shown(string output, int n) => output.Split("> show")[n];
-
-    static float[] At(string shown)
-    {
-        Match m = Regex.Match(shown, @"at \(([-\d.]+), ([-\d.]+), ([-\d.]+)\)");
-        Assert.True(m.Success, shown);
-        return new[] { 1, 2 }.Select(i => float.Parse(m.Groups[i].Value, CultureInfo.InvariantCulture)).ToArray();
-    }
 
     [Fact]
     public void AThrownToolFliesToTheTappedTileAndThePickedUpToolGoesBackToItsSlot()

@@ -1,2 +1,3 @@
 global using Xunit;
+global using static GameRun;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
