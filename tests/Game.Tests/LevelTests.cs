@@ -94,7 +94,7 @@ public class LevelTests
     {
         using GameRun game = new GameRun();
         game.PastComic(0);
-        game.Scene("GameScene/1-1", Level("1-1", 6, 6, "(2,2)"));
+        game.Scene("GameScene/1-1", Level("1-1", 10, 10, "(2,2)"));
         string o = game.Play(Cmds(1, "call Own/Money OnPress true", "show ToolBox", "call GoodsForm OnStart", "wait 2",
             "call MainForm OnPause", "wait 3", "show",
             "call PauseForm OnContinue", "wait 1", "show", "call MainForm OpenOption", "wait 0.3", "show OptionForm",
