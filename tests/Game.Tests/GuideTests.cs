@@ -2,32 +2,56 @@
 // that a level shows on its first visit (MainForm.GuideDialog); the tutorial level "0-1" (GuideForm01, TreasureGuide).
 public class GuideTests
 {
-    // a small room; "0-1" also has the hidden item at grid (5,8) and the tutorial's TreasureGuide
+    const string Cell = "PolygonCollider2D(isTrigger=true, points=[(0,-0.2), (0.35,0), (0,0.2), (-0.35,0)])";
+
+    // a small room; "0-1" also has what the tutorial's TreasureGuide leads to: the hidden item at grid (5,8) where
+    // the guide walks the thief (aim "1": the tutorial has no place in the collection; "0-1" would index -1), a guard
+    // far off, the chest with the final treasure in it at (8,9), the exit at (1,3) and the road signs
     static string Level(string id) =>
         $"# {id}: 测试关卡\n" +
         $"{id}: SceneMsg(map=(12,12))\n" +
         "  Start: MapEnterance(eventType=起点, position=(3,3), delete=[(0,0), (1,0), (0,1)])\n" +
         (id != "0-1" ? "" :
-        "  HideItem at (1.05,3.02,0): MapEnterance(eventType=隐藏物品, aim=\"0-1\", position=(5,8)), PolygonCollider2D(enabled=false, isTrigger=true, points=[(0,0.22), (0.35,0.42), (0,0.62), (-0.35,0.42)])\n" +
-        "  Guide: TreasureGuide(HideTreasure2D=@HideItem, HidePos=@HidePos, HidePosition=@HideItem)\n" +
-        "    HidePos !inactive at (1.05,3.02,0): SpriteRenderer\n");
+        "  HideItem at (1.05,3.02,0): MapEnterance(eventType=隐藏物品, aim=\"1\", position=(5,8)), " +
+        "PolygonCollider2D(enabled=false, isTrigger=true, points=[(0,-0.2), (0.35,0), (0,0.2), (-0.35,0)])\n" +
+        $"  Chest at (-0.35,3.82,0): MapEnterance(eventType=宝箱, aim=\"\", position=(8,9)), {Cell}\n" +
+        $"  Treasure at (-0.35,3.82,0): MapEnterance(eventType=通过物品, aim=\"\", position=(8,9)), {Cell}\n" +
+        $"  ExitDoor at (0.7,1.22,0): MapEnterance(eventType=出口, position=(1,3)), {Cell}\n" +
+        "    door1: SpriteRenderer\n    door2 !inactive: SpriteRenderer\n" +
+        "  Guard: NpcMsg(path=[(11,2), (11,4), (11,4)]), NpcBase(m_npcType=normal, moveSpeed=1.4, pursueSpeed=1.8, isMoneyEffective=true)\n" +
+        "  Guide: TreasureGuide(HideTreasure2D=@HideItem, HidePos=@HidePos, HidePosition=@HideItem, TreasurePosition=@Chest, " +
+        "BaoxiangPosition=@Chest, BaowuPosition=@Treasure, RoadSignObj=@Signs, SignItem=[@Signs/Sign], RoadSignBackObj=@Back, SignBackItem=[@Back/Sign])\n" +
+        "    HidePos !inactive at (1.05,3.02,0): SpriteRenderer\n" +
+        "    Signs !inactive\n      Sign at (0,3.42,0): SpriteRenderer, RoadSignItem\n" +
+        "    Back !inactive\n      Sign at (0.35,1.82,0): SpriteRenderer, RoadSignItem\n");
 
     // title menu -> map -> level n -> level info -> start (and the loadout's GO, except for the tutorial)
     static string[] Enter(int n) => ToLevel(n).Append("wait 3")
         .Concat(n == 0 ? new string[0] : new[] { "call GoodsForm OnStart", "wait 1" }).ToArray();
 
     [Fact]
-    public void ANewSaveStartsTheTutorialLevelAndItsGuideLeadsToTheHiddenItem()
+    public void ANewSaveStartsTheTutorialLevelAndItsGuideLeadsToTheWinScreen()
     {
         using GameRun game = new GameRun();
         game.Scene("GameScene/0-1", Level("0-1"));
+        game.Scene("Prefabs/Steal/0", "# 0: 偷宝箱舞台\n0: StealStage, UISprite\n  Goal at (200,0,0): StealGoal, BoxCollider2D(isTrigger=true, size=(60,60))\n");
         string o = game.Play(new[] { "wait 1", "call CartoonForm OnClickTexture3" }.Concat(Enter(0)).Concat(new[] {
             "show",                                                     // 1: step 1, the buttons cut out
             "call MaimForm/Tap OnPress true", "show Dialog",            // 2: typing
             "call RightUp/Tap OnPress true", "show Dialog",             // 3: the whole text
             "call RightUp/Tap OnPress true", "wait 0.5", "show Guide1", // 4: two hands show the pinch
             "pinch in", "wait 1.2", "show", "touch 400 240", "wait 0.5", "show",   // 5, 6: step 5
-            "joystick 0 1 1.5", "wait 4", "show", "quit" }).ToArray());   // 7: walked to the hidden item
+            "joystick 0 1 1.5", "wait 4", "show",                     // 7: walked to the hidden item
+            "touch 485 242", "wait 0.5", "show" }).Concat(Tap("MiddleDown", 2)).Concat(new[] { "show" })   // 8, 9: taken; the guard
+            .Concat(Tap("MiddleDown", 1)).Concat(Tap("NpcNormal", 1)).Concat(Tap("RightUp", 1)).Concat(new[] { "call MainForm OpenBag", "wait 0.5" })
+            .Concat(Tap("LeftUp", 1)).Concat(new[] { "call Grid0 OnPress true", "call Grid0 OnPress false", "wait 0.3" })
+            .Concat(Tap("ThrowMoney", 1)).Concat(Tap("RightUp", 1)).Concat(new[] { "wait 2", "call MainForm OnPickUp", "wait 0.3",
+            "call MainForm OpenBag", "wait 0.5", "call Grid0 OnPress true", "call Grid0 OnPress false", "wait 0.3" })
+            .Concat(Tap("ThrowMoney", 1)).Concat(new[] { "show", "wait 2.5",                            // 10: the money lures him
+            "joystick 0 1 0.3", "wait 0.5", "show", "click 385 262", "wait 1", "show" })                // 11, 12: chest, steal game
+            .Concat(Tap("LeftUp", 1)).Concat(new[] { "click 100 400", "call StealForm OnPress", "click 180 400", "wait 0.5", "show",
+            "touch 385 262", "wait 0.5", "show" }).Concat(Tap("MiddleDown", 1))                        // 13, 14: final treasure
+            .Concat(new[] { "joystick 0.37 -0.93 1.8", "wait 8", "show", "quit" }).ToArray());   // 15: out through the exit
 
         string step1 = Shown(o, 1);
         Assert.Contains("Guide1", step1);
@@ -47,7 +71,26 @@ public class GuideTests
         Assert.Matches(@"MiddleDown\s+Texture\s+Label label=""隐藏物品~好东西当然要拿走~""", hidden);
         Assert.Contains("HandsClick", hidden);
         Assert.DoesNotContain("New joystick", hidden);
+        Assert.Contains("label=\"拿取了隐", Shown(o, 8));
+        Assert.Matches(@"MiddleDown\s+Texture\s+Label label=""在", Shown(o, 9));   // typing, the guard cut out
+        Assert.Contains("label=\"干的漂", Shown(o, 10));
+        Assert.Contains("label=\"这就是最终", Shown(o, 11));
+        string steal = Shown(o, 12);
+        Assert.Contains("Goal at (200.0, 0.0, 0.0)", steal);        // the tutorial's stage, the hand showing the way
+        Assert.Matches(@"LeftUp\s+Texture\s+Label label=""小心的移出来", steal);
+        Assert.Matches(@"HandsToPos\s+Hand", steal);
+        Assert.Contains("label=\"点WOW!", Shown(o, 13));
+        Assert.Contains("label=\"撤退吧", Shown(o, 14));
+        string win = Shown(o, 15);
+        Assert.Contains("WinForm", win);
+        Assert.Contains("Next sprite=next", win);
+        Assert.DoesNotContain("MainForm", win);                    // the HUD is closed behind the win screen
+        Assert.Contains("\"NpcPassedCount\": \"s:010020030", File.ReadAllText(Path.Combine(game.DataDir, "PlayerPrefs.txt")));
     }
+
+    // `n` dialogs of this type, each tapped twice: the text shown whole, then its answer
+    static IEnumerable<string> Tap(string type, int n) => Enumerable.Range(0, n).SelectMany(_ =>
+        new[] { $"call {type}/Tap OnPress true", $"call {type}/Tap OnPress true", "wait 0.3" });
 
     [Fact]
     public void AnIntroCardShowsOnTheFirstVisitOnlyAndTheJoystickWaitsForIt()

@@ -30,7 +30,7 @@ public class WinFormManager  {
 
                 string str_Replace = string.Empty;
 
-                if (str_Cash[CashLevelNum * 3 - 1].ToString() == "0")
+                if (CashLevelNum > 0 && str_Cash[CashLevelNum * 3 - 1].ToString() == "0")
                 {
 
                     Global.CRole.NpcPassedCount += numNow;
