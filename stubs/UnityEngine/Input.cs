@@ -27,14 +27,13 @@ namespace UnityEngine
     public static class Input
     {
         static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();
-        static readonly HashSet<KeyCode> held = new HashSet<KeyCode>();
         static Touch[] current = new Touch[0];
 
         public static Vector3 mousePosition { get; private set; }
 
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
 
-        public static bool GetKey(KeyCode key) { return down.Contains(key) || held.Contains(key); }
+        public static bool GetKey(KeyCode key) { return down.Contains(key); }
 
         public static int touchCount { get { return current.Length; } }
 
@@ -47,12 +46,6 @@ namespace UnityEngine
         // a key pressed during the next frame (GetKeyDown and GetKey are true in it)
         public static void PressKey(KeyCode key) { down.Add(key); }
 
-        // a key kept down (GetKey true) until released
-        public static void HoldKey(KeyCode key, bool isDown)
-        {
-            if (isDown) held.Add(key); else held.Remove(key);
-        }
-
         // the touches of the next frame
         public static void SetTouches(params Touch[] touches) { current = touches ?? new Touch[0]; }
 
@@ -61,7 +54,6 @@ namespace UnityEngine
         internal static void Clear()
         {
             EndFrame();
-            held.Clear();
             mousePosition = new Vector3(0f, 0f, 0f);
         }
 

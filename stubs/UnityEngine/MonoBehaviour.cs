@@ -9,8 +9,6 @@ namespace UnityEngine
         internal bool awoken;
         internal bool started;
 
-        public static void print(object message) { Debug.Log(message); }
-
         public void Invoke(string methodName, float time) { Player.AddInvoke(this, methodName, time, -1f); }
 
         public void InvokeRepeating(string methodName, float time, float repeatRate) { Player.AddInvoke(this, methodName, time, repeatRate); }
@@ -43,7 +41,5 @@ namespace UnityEngine
         public void StopCoroutine(IEnumerator routine) { Coroutines.Stop(this, routine); }
 
         public void StopCoroutine(Coroutine routine) { Coroutines.Stop(this, routine); }
-
-        public void StopAllCoroutines() { Coroutines.StopAll(this); }
     }
 }

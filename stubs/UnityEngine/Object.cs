@@ -80,8 +80,6 @@ namespace UnityEngine
             Player.DestroyNow(obj);
         }
 
-        public static void DontDestroyOnLoad(Object target) { }
-
         public static Object FindObjectOfType(Type type)
         {
             foreach (Object o in Player.SceneObjects(type)) return o;

@@ -79,10 +79,6 @@ namespace UnityEngine
             foreach (Transform c in children) c.SetInScene(inScene);
         }
 
-        public int childCount { get { return children.Count; } }
-
-        public Transform GetChild(int index) { return children[index]; }
-
         public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
         // a direct child by name, or a path "A/B/C" of names below this transform
