@@ -146,4 +146,24 @@ public class ObjectiveTests
         Assert.Contains("Sprite2", again);
         Assert.DoesNotContain("Sprite3", again);
     }
+
+    [Fact]
+    public void TheWinScreenKeepsEachLevelsOwnBestScoreAndALowerScoreLeavesItAsItIs()
+    {
+        using GameRun game = TreasureLevel();
+        game.PastComic(3);                                           // levels 1 and 2 show no intro card
+        string prefs = Path.Combine(game.DataDir, "PlayerPrefs.txt"), scenes = game.ScenesDir;
+        File.WriteAllText(prefs, File.ReadAllText(prefs).Replace("{", "{\"Score1\": \"i:99999\", "));
+        game.Scene("GameScene/2-1", File.ReadAllText(Path.Combine(scenes, "GameScene/1-1_Android.unity3d")).Replace("1-", "2-"));
+        game.Scene("Prefabs/Steal/2", File.ReadAllText(Path.Combine(scenes, "Prefabs/Steal/1_Android.unity3d")));
+        string[] win = new[] { "wait 3", "call GoodsForm OnStart", "wait 1", "joystick -1 0.57 0.25" }.Concat(Steal).Concat(new[] {
+            "joystick 0.5 0.87 0.45", "touch 280 162", "joystick 0 1 0.55", "wait 8", "call WinForm OnClickTime",
+            "show WinForm/Info", "call WinForm OnReTurn" }).ToArray();
+        string o = game.Play(ToLevel(1).Concat(win).Concat(ToLevel(2).Skip(2)).Concat(win).Append("quit").ToArray());
+
+        Assert.Contains("最佳成绩:99999\\n", Shown(o, 2));           // level 1's stored best stays
+        Assert.Matches(@"通关成绩:(\d+)\\n最佳成绩:\1\\n", Shown(o, 4));  // level 2's own best: this first win
+        Assert.Contains("\"Score1\": \"i:99999\"", File.ReadAllText(prefs));
+        Assert.Matches("\"Score2\": \"i:[1-9]", File.ReadAllText(prefs));
+    }
 }

@@ -361,7 +361,7 @@ public class WinForm : MonoBehaviour {
                         if (str.Length == 3) LevelNum = byte.Parse(str.Substring(0, 1));
                         else if (str.Length == 4) LevelNum = byte.Parse(str.Substring(0, 2));
 
-                        if (Global.CRole.BestScore < total)
+                        if (PlayerPrefs.GetInt("Score" + LevelNum.ToString()) < total)
                         {
                             PlayerPrefs.SetInt("Score" + LevelNum.ToString(), total);
                         }
