@@ -1,4 +1,5 @@
 using System.IO.Compression;
+using System.Reflection;
 using System.Runtime.InteropServices;
 using UnityEngine;
 
@@ -102,7 +103,7 @@ public class ShopTests
     }
 }
 
-// The only in-process run of the game (only the test's own call may make the billing stand-in answer paid): it runs
+// The only in-process runs of the game (only the test's own call may make the billing stand-in answer paid): they run
 // alone, after the parallel tests, with its own data folder, and drops the statics that earlier runs left.
 [CollectionDefinition("ShopInProcess", DisableParallelization = true)]
 public class ShopInProcess
@@ -112,51 +113,87 @@ public class ShopInProcess
 [Collection("ShopInProcess")]
 public class ShopPaidTests
 {
-    [Fact]
-    public void APaidAnswerCreditsTheGoldAndMarksTheGiftPackBought()
+    // the start in-process on a save with no gold and `maxLevelPass`: `play` runs after the boot
+    static void InProcess(int maxLevelPass, Action<Host, StringWriter> play)
     {
         string dir = Directory.CreateTempSubdirectory("thief-shop").FullName;
-        ShopTests.Prepare(dir, 0);
+        ShopTests.Prepare(dir, 0, maxLevelPass);
         try
         {
             InDataDir(dir, () =>
             {
                 Player.Reset();
                 PlayerPrefs.Reload();
-                Global.DataMgr = null;
+                foreach (FieldInfo f in typeof(Global).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
+                    f.SetValue(null, null);                      // the managers and buy callbacks of an earlier in-process run
+                StoreManager.BuySuccess = null;
+                StoreManager.BuyFailed = null;
                 StringWriter output = new StringWriter();
                 Host host = new Host(output);
                 host.Boot();
-                // the gold tab, four to the right: the first-purchase pack (999 gold)
                 host.Run("wait 1");
-                host.Run("call StartForm OnShop");
-                host.Run("call ShopForm OnMoney");
-                for (int i = 0; i < 4; i++)
-                {
-                    host.Run("call ShopForm OnClickRightBtn");
-                    host.Run("call ShopForm OnReleaseRightBtn");
-                }
-                host.Run("show ShopForm/MoneyPanel/BigMoneyFrame");
-                host.Run("call ShopForm OnClickBigMoneyFrame");
-                AndroidJavaObject.NextBuyPaid = true;
-                host.Run("call ShopForm OnDeal");
-                host.Run("wait 1");
-                int mark = output.ToString().Length;
-                host.Run("show ShopForm");
-                string text = output.ToString();
+                play(host, output);
                 Assert.Empty(Player.Errors);
-                Assert.Contains("icon sprite=box1", text.Substring(0, mark));
-                Assert.Equal(999, Global.DataMgr.IM.MoneyValue);
-                Assert.Equal(1, PlayerPrefs.GetInt("ANDROIDGift1"));
-                string shown = text.Substring(mark);
-                Assert.Contains("HaveMoney label=\"999\"", shown);
-                Assert.DoesNotContain("box1", shown);
-                Assert.Contains("gift1 sprite=frame", shown);
             });
         }
         finally
         {
             Directory.Delete(dir, true);
         }
+    }
+
+    // the gold tab, `right` frames to the right, shown and bought; the billing answers paid only when `paid`
+    static void Buy(Host host, int right, bool paid)
+    {
+        host.Run("call StartForm OnShop");
+        host.Run("call ShopForm OnMoney");
+        for (int i = 0; i < right; i++)
+        {
+            host.Run("call ShopForm OnClickRightBtn");
+            host.Run("call ShopForm OnReleaseRightBtn");
+        }
+        host.Run("show ShopForm/MoneyPanel/BigMoneyFrame");
+        host.Run("call ShopForm OnClickBigMoneyFrame");
+        AndroidJavaObject.NextBuyPaid = paid;
+        host.Run("call ShopForm OnDeal");
+        host.Run("wait 1");
+    }
+
+    [Fact]
+    public void APaidAnswerCreditsTheGoldAndMarksTheGiftPackBought()
+    {
+        InProcess(0, (host, output) =>
+        {
+            Buy(host, 4, true);                                  // the first-purchase pack (999 gold)
+            int mark = output.ToString().Length;
+            host.Run("show ShopForm");
+            string text = output.ToString();
+            Assert.Contains("icon sprite=box1", text.Substring(0, mark));
+            Assert.Equal(999, Global.DataMgr.IM.MoneyValue);
+            Assert.Equal(1, PlayerPrefs.GetInt("ANDROIDGift1"));
+            string shown = text.Substring(mark);
+            Assert.Contains("HaveMoney label=\"999\"", shown);
+            Assert.DoesNotContain("box1", shown);
+            Assert.Contains("gift1 sprite=frame", shown);
+        });
+    }
+
+    [Fact]
+    public void ABoughtLevelClearPackIsNoLongerOfferedButAnUnpaidAttemptLeavesIt()
+    {
+        InProcess(16, (host, output) =>
+        {
+            Buy(host, 6, false);                                 // the level-clear pack (from level 16 on)
+            host.Run("call ShopForm OnClose");
+            Buy(host, 0, true);                                  // the carousel stays where it was
+            Assert.Equal(2, output.ToString().Split("icon sprite=box3").Length - 1);    // still offered after the unpaid try
+            host.Run("call ShopForm OnClose");
+            host.Run("call StartForm OnShop");
+            host.Run("call ShopForm OnMoney");
+            int mark = output.ToString().Length;
+            host.Run("show ShopForm/MoneyPanel");
+            Assert.Contains("box4", output.ToString().Substring(mark));
+            Assert.DoesNotContain("box3", output.ToString().Substring(mark));
+        });
     }
 }

@@ -1332,7 +1332,7 @@ public class ShopForm : MonoBehaviour
                 }
                 else if (item.transform.FindChild("icon").GetComponent<UISprite>().spriteName == "box3")
                 {
-                    PlayerPrefs.SetInt("ANDROIDGift3", 1);
+                    PlayerPrefs.SetInt("ANDROIDGift3Get", 1);
                     for (int i = 0; i < GiftArrayList.Count; i++)
                     {
                         GiftInfo g = (GiftInfo)GiftArrayList[i];
