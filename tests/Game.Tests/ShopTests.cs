@@ -104,7 +104,7 @@ public class ShopTests
 }
 
 // The only in-process runs of the game (only the test's own call may make the billing stand-in answer paid): they run
-// alone, after the parallel tests, with its own data folder, and drops the statics that earlier runs left.
+// alone, after the parallel tests, each with its own data folder, and drop the statics that earlier runs left.
 [CollectionDefinition("ShopInProcess", DisableParallelization = true)]
 public class ShopInProcess
 {
