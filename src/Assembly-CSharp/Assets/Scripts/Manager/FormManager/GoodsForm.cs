@@ -273,7 +273,7 @@ public class GoodsForm : MonoBehaviour
 			Global.NewbinGuideMgr.CloseDialog();
 			formCollider.enabled=false;
 			isOpenShop=true;
-                Global.CRole.Money +=  300;
+                Global.DataMgr.IM.AddMoney (300);
 			if(PlayerPrefs.HasKey("Money"))
 			{
 				PlayerPrefs.SetInt("Money",Global.CRole.Money);

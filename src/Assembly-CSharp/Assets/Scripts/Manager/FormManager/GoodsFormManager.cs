@@ -37,6 +37,7 @@ public class GoodsFormManager
 
 				if (Pass == "2-1" && !IsGuide && !isFirst) {
 						isFirst = true;
+						if (Global.NewbinGuideMgr.CheckGuide (2, Pass)) goodForm.ChooseToolsGuide ();
 				}
 		}
 
