@@ -1,5 +1,6 @@
 // Job 23: the newbie guide. Dialogs (NewbieGuide/Dialog) that type their text out and answer a tap; the intro card
-// that a level shows on its first visit (MainForm.GuideDialog); the tutorial level "0-1" (GuideForm01, TreasureGuide).
+// that a level shows on its first visit (MainForm.GuideDialog); the tutorial level "0-1" (GuideForm01, TreasureGuide);
+// the tools guide of 2-1's first loadout (GoodsForm.ChooseToolsGuide -> the shop's guide -> back to the loadout).
 public class GuideTests
 {
     const string Cell = "PolygonCollider2D(isTrigger=true, points=[(0,-0.2), (0.35,0), (0,0.2), (-0.35,0)])";
@@ -128,5 +129,27 @@ public class GuideTests
         Assert.DoesNotContain("ToolsAny", Shown(o, 1));
         Assert.Contains("New joystick", Shown(o, 1));
         Assert.Contains("\"s:" + Guide + "\"", File.ReadAllText(Path.Combine(game.DataDir, "PlayerPrefs.txt")));
+    }
+
+    [Fact]
+    public void TheFirstLoadoutOf21GuidesABoxPurchaseWithTheGivenGoldOnce()
+    {
+        using GameRun game = new GameRun();
+        game.PastComic(1);
+        game.Scene("GameScene/2-1", Level("2-1"));
+        string o = game.Play(ToLevel(2).Concat(new[] { "wait 3", "show" }).Concat(Tap("LeftUp", 3))     // 1: the loadout's guide
+            .Concat(new[] { "call TipsForm OnClickOK", "wait 1", "show" }).Concat(Tap("LeftUp", 1))      // 2: 去商城
+            .Concat(Tap("MiddleDown", 3)).Concat(Tap("LeftUp", 2)).Concat(new[] { "wait 1", "show GoodsForm/Own" })  // 3: bought, back
+            .Concat(Tap("LeftUp", 4)).Concat(new[] { "wait 1", "show", "quit" }).ToArray());           // 4: GO
+
+        Assert.Matches(@"GoodsForm[\s\S]*LeftUp\s+Texture\s+Label label=""箭头指向的道具", Shown(o, 1));
+        Assert.Matches(@"LeftUp\s+Texture\s+Label label=""一分[\s\S]*HaveMoney label=""300""", Shown(o, 2));
+        Assert.Contains("TalkingData: MoneyBuyItme 箱子 1 148 2-1关", o);
+        Assert.Matches(@"Box\s+Icon sprite=box\s+Num label=""1""", Shown(o, 3));
+        Assert.Matches(@"LeftUp\s+Texture\s+Label label=""手[\s\S]*MainForm[\s\S]*Grid1\s+Icon sprite=box", Shown(o, 4));  // HUD, box guide
+        Assert.Equal(new[] { 152, 1, 0, 0, 0, 0, 0, 0, 0 }, ShopTests.Saved(game.DataDir));
+        string again = game.Play(ToLevel(2).Concat(new[] { "wait 3", "show", "quit" }).ToArray());
+        Assert.Contains("GoodsForm", again);
+        Assert.DoesNotContain("LeftUp", again);                    // seen once: no guide the second time
     }
 }

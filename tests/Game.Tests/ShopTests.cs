@@ -22,7 +22,7 @@ public class ShopTests
     }
 
     // gold and the counts of items 0-7 in the save
-    static int[] Saved(string dir)
+    internal static int[] Saved(string dir)
     {
         MemoryStream raw = new MemoryStream();
         using (ZLibStream s = new ZLibStream(new MemoryStream(Swap(File.ReadAllBytes(Path.Combine(dir, "HNNSavedData3.xml")))), CompressionMode.Decompress))
