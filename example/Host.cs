@@ -73,6 +73,9 @@ public class Host
                 case "key":
                     Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), a[1], true));
                     break;
+                case "gui":
+                    if (!GUI.Press(a[1])) throw new Exception("no button " + a[1]);
+                    break;
                 case "show":
                     Show(a.Count > 1 ? a[1] : "UI Root");
                     return;

@@ -1,8 +1,8 @@
 // Stand-in for Unity's player loop: the host (example/ or a test) calls Player.Tick(seconds) once per frame.
 // A frame: Time advances, Start (once, before the first Update), FixedUpdate (once a frame), Update, due Invokes,
-// coroutines, LateUpdate, the 2D physics step, then the Destroys that are due. Awake/OnEnable/OnDisable/OnDestroy
-// are sent when objects are added, (de)activated, enabled/disabled or destroyed. An exception in a script is printed
-// (as Unity logs it), kept in Player.Errors, and the frame goes on.
+// coroutines, LateUpdate, the 2D physics step, the Destroys that are due, then OnGUI. Awake/OnEnable/OnDisable/
+// OnDestroy are sent when objects are added, (de)activated, enabled/disabled or destroyed. An exception in a script is
+// printed (as Unity logs it), kept in Player.Errors, and the frame goes on.
 using System;
 using System.Collections.Generic;
 
@@ -50,6 +50,9 @@ namespace UnityEngine
                 if (mb.started && Runs(mb)) Messages.Call(mb, "LateUpdate", null);
             Physics2D.Step(Time.deltaTime);
             RunDestroys();
+            foreach (MonoBehaviour mb in Behaviours())
+                if (mb.started && Runs(mb)) Messages.Call(mb, "OnGUI", null);
+            GUI.EndFrame();
             Input.EndFrame();
         }
 
@@ -60,8 +63,8 @@ namespace UnityEngine
             for (int i = 0; i < frames; i++) Tick(step);
         }
 
-        // for tests: forgets every object (no messages sent), Invoke, coroutine, pending Destroy, key and touch,
-        // the cached views and the errors, and sets the clock back to 0
+        // for tests: forgets every object (no messages sent), Invoke, coroutine, pending Destroy, key, touch,
+        // GUI press, the cached views and the errors, and sets the clock back to 0
         public static void Reset()
         {
             foreach (GameObject go in GameObject.all.ToArray())
@@ -75,6 +78,7 @@ namespace UnityEngine
             Coroutines.Clear();
             ViewLoader.Clear();
             Input.Clear();
+            GUI.EndFrame();
             Errors.Clear();
             Time.time = 0f;
             Time.deltaTime = 0f;
