@@ -1,8 +1,9 @@
-// Stand-in for Unity's SystemInfo: only the device id the game sends with its web requests (a fixed text here).
+// Stand-in for Unity's SystemInfo: only the device id the game sends with its web requests, this machine's id as the
+// analytics stand-in (TalkingDataGA, stubs/Services/TalkingData.cs) derives it.
 namespace UnityEngine
 {
     public static class SystemInfo
     {
-        public static string deviceUniqueIdentifier { get { return "standin-device"; } }
+        public static string deviceUniqueIdentifier { get { return TalkingDataGA.GetDeviceId(); } }
     }
 }
