@@ -1,6 +1,7 @@
 // Stand-in for Unity's WWW. file:// reads the file (a path under StreamingAssets that is not in the repo is also
 // looked for under the setting GAME_SCENES); its assetBundle reads the file as a view (ViewLoader). http(s)://
-// does a real request (GET, or POST with a WWWForm's fields); isDone turns true when it has answered.
+// does a real request (GET, or POST with a WWWForm's fields); isDone turns true when it has answered. The host runs
+// frames faster than real time, so while a request is out, asking isDone waits for it up to the frame's real time.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -78,7 +79,8 @@ namespace UnityEngine
             get
             {
                 if (request == null) return true;
-                if (!request.IsCompleted) return false;
+                TimeSpan frame = TimeSpan.FromSeconds(Time.unscaledDeltaTime);
+                if (Task.WaitAny(new Task[] { request }, frame) < 0) return false;
                 Settle();
                 return true;
             }

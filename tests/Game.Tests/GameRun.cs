@@ -9,6 +9,7 @@ public sealed class GameRun : IDisposable
 {
     public readonly string DataDir = Directory.CreateTempSubdirectory("thief-data").FullName;
     public readonly string ScenesDir = Directory.CreateTempSubdirectory("thief-scenes").FullName;
+    public readonly Dictionary<string, string> Settings = new Dictionary<string, string>(); // more settings
 
     // writes a scene view (e.g. "GameScene/1-1") into the scene folder
     public void Scene(string path, string view)
@@ -28,6 +29,7 @@ public sealed class GameRun : IDisposable
         };
         info.Environment["GAME_DATA_DIR"] = DataDir;
         info.Environment["GAME_SCENES"] = ScenesDir;
+        foreach (var s in Settings) info.Environment[s.Key] = s.Value;
         using Process p = Process.Start(info);
         Task<string> output = p.StandardOutput.ReadToEndAsync();
         p.StandardInput.Write(string.Join("\n", commands) + "\n");

@@ -1,5 +1,7 @@
 // Jobs 24 and 25: HttpRequest against a server on 127.0.0.1 that the test starts and stops, the coroutine run
-// on a Common (the game's caller of HttpRequest) by Player.Tick; the MD5 signing helper.
+// on a Common (the game's caller of HttpRequest) by Player.Tick; the MD5 signing helper. Job 26: Common's test
+// buttons from the start, through http_proxy to the game server's stand-in.
+using System.Diagnostics;
 using System.Net;
 using System.Net.Sockets;
 using UnityEngine;
@@ -85,6 +87,33 @@ public class HttpTests
         using Server failing = new Server(500, "oops");
         Assert.Null(Run((mono, cb) => HttpRequest.GetRequest(mono, cb, failing.Url)));
         Assert.Single(failing.Got);
+    }
+
+    [Fact]
+    public void CommonsButtonsPostThroughTheProxySettingToTheServerStandIn()
+    {
+        TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        string dll = Path.Combine(AppContext.BaseDirectory, "GameServer.dll");
+        using Process server = Process.Start(new ProcessStartInfo("dotnet", dll + " " + port) { RedirectStandardOutput = true });
+        string output;
+        try
+        {
+            while (!server.StandardOutput.ReadLine().Contains("Now listening")) { }
+            using GameRun game = new GameRun();
+            game.Settings["http_proxy"] = "http://127.0.0.1:" + port;
+            output = game.Play("wait 1", "gui 测试购买按钮", "wait 1", "gui 测试按钮", "wait 1", "gui 测试购买按钮", "wait 1",
+                "gui 没有的按钮", "quit");
+        }
+        finally { server.Kill(); }
+        Assert.Equal(new[] { "0", "1", "1" }, output.Split('\n').Where(l => l == "0" || l == "1"));
+        Assert.Contains("> gui 没有的按钮\nerror: no button 没有的按钮\n> quit", output);
+        string mac = "MAC=" + TalkingDataGA.GetDeviceId();
+        string[] posts = server.StandardOutput.ReadToEnd().Split('\n').Where(l => l.StartsWith("POST")).ToArray();
+        Assert.Equal(new[] { "POST /BuyItem.aspx " + mac + "&BuyID=3 -> 0", "POST /AddNewUser.aspx " + mac + " -> 1",
+            "POST /BuyItem.aspx " + mac + "&BuyID=3 -> 1" }, posts);
     }
 
     [Fact]
