@@ -40,7 +40,6 @@ namespace UnityEngine
         {
             GameObject copy = new GameObject(src.name, false);
             copy.tag = src.tag;
-            copy.layer = src.layer;
             copy.SetActiveQuiet(src.activeSelf);
             map[src] = copy;
             Transform st = src.transform, ct = copy.transform;

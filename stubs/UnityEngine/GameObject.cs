@@ -1,4 +1,4 @@
-// Stand-in for Unity's GameObject: a named node with a Transform and components, tag, layer and active state.
+// Stand-in for Unity's GameObject: a named node with a Transform and components, tag and active state.
 // Objects made with `new` are in the scene; view templates are not (inScene = false) until Instantiate'd.
 using System;
 using System.Collections.Generic;
@@ -16,16 +16,10 @@ namespace UnityEngine
         Transform tr;
 
         public string tag = "Untagged";
-        public int layer;
 
         public GameObject() : this("New Game Object") { }
 
         public GameObject(string name) : this(name, true) { }
-
-        public GameObject(string name, params Type[] components) : this(name, true)
-        {
-            foreach (Type t in components) AddComponent(t);
-        }
 
         internal GameObject(string name, bool inScene)
         {
@@ -56,8 +50,6 @@ namespace UnityEngine
                 return p == null || p.gameObject.activeInHierarchy;
             }
         }
-
-        public bool CompareTag(string tag) { return this.tag == tag; }
 
         public void SetActive(bool value)
         {
@@ -103,14 +95,6 @@ namespace UnityEngine
             return null;
         }
 
-        public Component[] GetComponents(Type type)
-        {
-            List<Component> list = new List<Component>();
-            foreach (Component c in components)
-                if (type.IsInstanceOfType(c) && !c.destroyed) list.Add(c);
-            return list.ToArray();
-        }
-
         public T[] GetComponents<T>()
         {
             List<T> list = new List<T>();
@@ -134,13 +118,6 @@ namespace UnityEngine
         }
 
         public T GetComponentInChildren<T>() { return (T)(object)GetComponentInChildren(typeof(T)); }
-
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
-        {
-            List<Component> list = new List<Component>();
-            CollectInChildren(type, includeInactive, list);
-            return list.ToArray();
-        }
 
         public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
 
@@ -184,26 +161,6 @@ namespace UnityEngine
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
 
-        public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-        public void BroadcastMessage(string methodName, object parameter) { BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver); }
-        public void BroadcastMessage(string methodName, SendMessageOptions options) { BroadcastMessage(methodName, null, options); }
-
-        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-        {
-            bool received = Broadcast(methodName, parameter);
-            if (!received && options == SendMessageOptions.RequireReceiver)
-                Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
-        }
-
-        bool Broadcast(string methodName, object parameter)
-        {
-            if (!activeInHierarchy) return false;
-            bool received = Messages.Send(this, methodName, parameter);
-            foreach (Transform child in tr.children.ToArray())
-                received |= child.gameObject.Broadcast(methodName, parameter);
-            return received;
-        }
-
         // by name ("Main Camera") or path ("UI Root/Camera/Form"); a leading '/' means from the root
         public static GameObject Find(string name)
         {
@@ -220,13 +177,6 @@ namespace UnityEngine
                 Transform t = go.tr.Find(path.Substring(slash + 1));
                 if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
             }
-            return null;
-        }
-
-        public static GameObject FindGameObjectWithTag(string tag)
-        {
-            foreach (GameObject go in all)
-                if (go.tag == tag && go.activeInHierarchy) return go;
             return null;
         }
 

@@ -46,27 +46,24 @@ namespace UnityEngine
     public class BoxCollider2D : Collider2D
     {
         public Vector2 size = new Vector2(1f, 1f);
-        public Vector2 center;
 
         internal override Shape2D WorldShape()
         {
             float hx = size.x / 2f, hy = size.y / 2f;
             return Shape2D.Polygon(ToWorld(new Vector2[] {
-                new Vector2(center.x - hx, center.y - hy), new Vector2(center.x + hx, center.y - hy),
-                new Vector2(center.x + hx, center.y + hy), new Vector2(center.x - hx, center.y + hy) }));
+                new Vector2(-hx, -hy), new Vector2(hx, -hy), new Vector2(hx, hy), new Vector2(-hx, hy) }));
         }
     }
 
     public class CircleCollider2D : Collider2D
     {
         public float radius = 0.5f;
-        public Vector2 center;
 
         internal override Shape2D WorldShape()
         {
             Vector3 s = transform.lossyScale;
             float scale = Math.Max(Math.Abs(s.x), Math.Abs(s.y));
-            return Shape2D.Circle(ToWorld(center), radius * scale);
+            return Shape2D.Circle(ToWorld(Vector2.zero), radius * scale);
         }
     }
 
@@ -93,7 +90,6 @@ namespace UnityEngine
     public struct RaycastHit2D
     {
         public Collider2D collider;
-        public Vector2 point;
         public float distance;
         public Transform transform { get { return collider == null ? null : collider.transform; } }
     }
@@ -117,7 +113,8 @@ namespace UnityEngine
             return list;
         }
 
-        static bool InMask(Collider2D c, int layerMask) { return (layerMask & (1 << c.gameObject.layer)) != 0; }
+        // whether the mask holds layer 0 (Default), the layer of every object: nothing sets another
+        static bool InMask(int layerMask) { return (layerMask & 1) != 0; }
 
         // Colliders whose shape holds the point, nearest the camera (smallest z) first.
         public static Collider2D[] OverlapPointAll(Vector2 point) { return OverlapPointAll(point, DefaultRaycastLayers); }
@@ -125,14 +122,14 @@ namespace UnityEngine
         public static Collider2D[] OverlapPointAll(Vector2 point, int layerMask)
         {
             List<Collider2D> found = new List<Collider2D>();
+            if (!InMask(layerMask)) return found.ToArray();
             foreach (KeyValuePair<Collider2D, Shape2D> e in ActiveShapes())
-                if (InMask(e.Key, layerMask) && e.Value.Contains(point)) found.Add(e.Key);
+                if (e.Value.Contains(point)) found.Add(e.Key);
             found.Sort((a, b) => a.transform.position.z.CompareTo(b.transform.position.z));
             return found.ToArray();
         }
 
         // Every collider the ray meets within distance, nearest first; one that holds the origin is met at 0.
-        public static RaycastHit2D[] RaycastAll(Vector2 origin, Vector2 direction) { return RaycastAll(origin, direction, float.PositiveInfinity, DefaultRaycastLayers); }
         public static RaycastHit2D[] RaycastAll(Vector2 origin, Vector2 direction, float distance) { return RaycastAll(origin, direction, distance, DefaultRaycastLayers); }
 
         public static RaycastHit2D[] RaycastAll(Vector2 origin, Vector2 direction, float distance, int layerMask)
@@ -141,16 +138,15 @@ namespace UnityEngine
             if (float.IsInfinity(distance) || distance > 1e6f) distance = 1e6f;
             Vector2 end = origin + dir * distance;
             List<RaycastHit2D> hits = new List<RaycastHit2D>();
+            if (!InMask(layerMask)) return hits.ToArray();
             foreach (KeyValuePair<Collider2D, Shape2D> e in ActiveShapes())
             {
-                if (!InMask(e.Key, layerMask)) continue;
                 float t;
                 if (e.Value.Raycast(origin, end, out t))
                 {
                     RaycastHit2D h = new RaycastHit2D();
                     h.collider = e.Key;
                     h.distance = t * distance;
-                    h.point = origin + dir * h.distance;
                     hits.Add(h);
                 }
             }
