@@ -11,7 +11,7 @@ namespace UnityEngine
     {
         static readonly List<Coroutine> running = new List<Coroutine>();
 
-        internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine, string methodName)
+        internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine)
         {
             if (routine == null) return null;
             if (!owner.gameObject.activeInHierarchy)
@@ -21,8 +21,6 @@ namespace UnityEngine
             }
             Coroutine co = new Coroutine();
             co.owner = owner;
-            co.methodName = methodName;
-            co.routine = routine;
             co.stack.Push(routine);
             running.Add(co);
             Step(co);
@@ -74,23 +72,6 @@ namespace UnityEngine
         {
             co.done = true;
             running.Remove(co);
-        }
-
-        internal static void Stop(MonoBehaviour owner, string methodName)
-        {
-            foreach (Coroutine co in running.ToArray())
-                if (ReferenceEquals(co.owner, owner) && co.methodName == methodName) Finish(co);
-        }
-
-        internal static void Stop(MonoBehaviour owner, IEnumerator routine)
-        {
-            foreach (Coroutine co in running.ToArray())
-                if (ReferenceEquals(co.owner, owner) && co.routine == routine) Finish(co);
-        }
-
-        internal static void Stop(MonoBehaviour owner, Coroutine routine)
-        {
-            if (routine != null && ReferenceEquals(routine.owner, owner)) Finish(routine);
         }
 
         internal static void Clear()

@@ -76,7 +76,7 @@ namespace UnityEngine
                 if (m == null) continue;
                 received = true;
                 object r = Invoke(c, m, arg);
-                if (r is System.Collections.IEnumerator) Coroutines.Start((MonoBehaviour)c, (System.Collections.IEnumerator)r, name);
+                if (r is System.Collections.IEnumerator) Coroutines.Start((MonoBehaviour)c, (System.Collections.IEnumerator)r);
             }
             return received;
         }

@@ -38,7 +38,7 @@ namespace UnityEngine
                 if (mb.started || !mb.awoken || !Runs(mb)) continue;
                 mb.started = true;
                 object r = Messages.Call(mb, "Start", null);
-                if (r is System.Collections.IEnumerator) Coroutines.Start(mb, (System.Collections.IEnumerator)r, "Start");
+                if (r is System.Collections.IEnumerator) Coroutines.Start(mb, (System.Collections.IEnumerator)r);
             }
             foreach (MonoBehaviour mb in Behaviours())
                 if (mb.started && Runs(mb)) Messages.Call(mb, "FixedUpdate", null);
@@ -184,11 +184,6 @@ namespace UnityEngine
         internal static void CancelInvoke(MonoBehaviour owner, string method)
         {
             invokes.RemoveAll(e => ReferenceEquals(e.owner, owner) && (method == null || e.method == method));
-        }
-
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            return invokes.Exists(e => ReferenceEquals(e.owner, owner) && (method == null || e.method == method));
         }
 
         static void RunInvokes()
