@@ -63,7 +63,7 @@ public class Host
                     if (a[1] == "in") EasyTouch.RaisePinchIn(50); else EasyTouch.RaisePinchOut(50);
                     break;
                 case "touch":
-                    Input.SetTouches(new Touch(0, new Vector2(Num(a[1]), Num(a[2])), TouchPhase.Began, Vector2.zero));
+                    Input.SetTouches(new Touch(new Vector2(Num(a[1]), Num(a[2])), TouchPhase.Began, Vector2.zero));
                     break;
                 case "click":
                     Input.SetMousePosition(new Vector3(Num(a[1]), Num(a[2]), 0));

@@ -5,7 +5,7 @@ public class UICamera : MonoBehaviour
 {
     static Camera current;
 
-    // the Camera beside the first active UICamera, until something sets another
+    // the Camera beside the first active UICamera
     public static Camera currentCamera
     {
         get
@@ -17,6 +17,5 @@ public class UICamera : MonoBehaviour
             }
             return current;
         }
-        set { current = value; }
     }
 }

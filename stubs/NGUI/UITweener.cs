@@ -1,18 +1,14 @@
 // Stand-in for NGUI's UITweener: the base of the tweens. Each frame (Update) it moves its factor from 0 to 1
 // (or back) over `duration` seconds of game time (real time when ignoreTimeScale), eases it by `method` and
-// hands it to the tween (Apply). A Once tween that reaches its end disables itself and then sends
-// `callWhenFinished` to `eventReceiver`. Loop restarts, PingPong turns round.
+// hands it to the tween (Apply). A tween that reaches its end disables itself and then sends
+// `callWhenFinished` to `eventReceiver`.
 using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
 {
     public enum Method { Linear, EaseIn, EaseOut, EaseInOut, BounceIn, BounceOut }
 
-    public enum Style { Once, Loop, PingPong }
-
     public Method method = Method.Linear;
-    public Style style = Style.Once;
-    public float delay;
     public float duration = 1f;
     public bool ignoreTimeScale = true;
     public GameObject eventReceiver;
@@ -20,7 +16,6 @@ public abstract class UITweener : MonoBehaviour
 
     float factor;
     bool forward = true;
-    float delayLeft;
 
     // Gets or adds T on go and starts it afresh forward: factor 0, the given duration, enabled. The finish message
     // is cleared: callers set from/to and the message after Begin, and where a handler begins the tween again
@@ -32,7 +27,6 @@ public abstract class UITweener : MonoBehaviour
         tween.duration = duration;
         tween.factor = 0f;
         tween.forward = true;
-        tween.delayLeft = tween.delay;
         tween.callWhenFinished = null;
         tween.enabled = true;
         return tween;
@@ -44,7 +38,6 @@ public abstract class UITweener : MonoBehaviour
     public void Play(bool forward)
     {
         this.forward = forward;
-        delayLeft = delay;
         enabled = true;
     }
 
@@ -55,33 +48,12 @@ public abstract class UITweener : MonoBehaviour
     protected void Update()
     {
         float dt = ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime;
-        if (delayLeft > 0f)
-        {
-            delayLeft -= dt;
-            if (delayLeft > 0f) return;
-            dt = -delayLeft;
-            delayLeft = 0f;
-        }
-
         float step = duration > 0f ? dt / duration : 1f;
         factor += forward ? step : -step;
 
         bool finished = false;
-        if (style == Style.Once)
-        {
-            if (factor >= 1f) { factor = 1f; finished = forward; }
-            if (factor <= 0f) { factor = 0f; finished = !forward; }
-        }
-        else if (style == Style.Loop)
-        {
-            if (factor > 1f) factor -= Mathf.Floor(factor);
-            if (factor < 0f) factor += Mathf.Ceil(-factor);
-        }
-        else
-        {
-            if (factor > 1f) { factor = 2f - factor; forward = false; }
-            if (factor < 0f) { factor = -factor; forward = true; }
-        }
+        if (factor >= 1f) { factor = 1f; finished = forward; }
+        if (factor <= 0f) { factor = 0f; finished = !forward; }
 
         Apply(Ease(factor));
 

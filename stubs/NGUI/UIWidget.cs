@@ -1,10 +1,9 @@
-// Stand-in for NGUI's UIWidget: the base of the widgets; holds colour, alpha, depth and size. Nothing is drawn.
+// Stand-in for NGUI's UIWidget: the base of the widgets; holds colour, alpha and size. Nothing is drawn.
 using UnityEngine;
 
 public class UIWidget : MonoBehaviour
 {
     public Color color = Color.white;
-    public int depth;
     public int width = 100;
     public int height = 100;
 

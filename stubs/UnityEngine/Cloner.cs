@@ -1,8 +1,8 @@
 // Stand-in for Unity's Object.Instantiate cloning. Copies a GameObject with all its children and components; field
 // values are copied by reflection, and every reference (also inside arrays and Lists) to an object or component
 // of the original hierarchy is re-pointed to its counterpart in the copy. Like Unity, a script's private fields
-// are copied only if they are [SerializeField] (or the original is a view template that never ran), and
-// Dictionaries, HashSets, delegates and readonly fields keep what the new component's constructor gave them.
+// are not copied (unless the original is a view template that never ran), and Dictionaries, HashSets, delegates
+// and readonly fields keep what the new component's constructor gave them.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -13,7 +13,7 @@ namespace UnityEngine
 {
     internal static class Cloner
     {
-        internal static Object Clone(Object original, Vector3? position, Quaternion? rotation)
+        internal static Object Clone(Object original)
         {
             if (ReferenceEquals(original, null) || original.destroyed)
                 throw new ArgumentException("The Object you want to instantiate is null.");
@@ -29,8 +29,6 @@ namespace UnityEngine
                 Component from = pair.Key as Component;
                 if (from != null && !(from is Transform)) CopyFields(from, (Component)pair.Value, map);
             }
-            if (position.HasValue) root.transform.localPosition = position.Value;
-            if (rotation.HasValue) root.transform.localRotation = rotation.Value;
             root.transform.SetInScene(true);
             Player.ActiveChanged(root, false);
             return map[original];
@@ -69,7 +67,7 @@ namespace UnityEngine
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     if (f.IsInitOnly || f.IsNotSerialized || !Copyable(f.FieldType)) continue;
-                    if (!f.IsPublic && !standIn && !template && f.GetCustomAttribute<SerializeField>() == null) continue;
+                    if (!f.IsPublic && !standIn && !template) continue;
                     f.SetValue(to, CopyValue(f.GetValue(from), map, 0));
                 }
             }

@@ -10,14 +10,12 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId;
         public Vector2 position;
         public Vector2 deltaPosition;
         public TouchPhase phase;
 
-        public Touch(int fingerId, Vector2 position, TouchPhase phase, Vector2 deltaPosition)
+        public Touch(Vector2 position, TouchPhase phase, Vector2 deltaPosition)
         {
-            this.fingerId = fingerId;
             this.position = position;
             this.phase = phase;
             this.deltaPosition = deltaPosition;
@@ -36,8 +34,6 @@ namespace UnityEngine
         public static bool GetKey(KeyCode key) { return down.Contains(key); }
 
         public static int touchCount { get { return current.Length; } }
-
-        public static Touch[] touches { get { return (Touch[])current.Clone(); } }
 
         public static Touch GetTouch(int index) { return current[index]; }
 

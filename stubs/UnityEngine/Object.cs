@@ -53,17 +53,12 @@ namespace UnityEngine
 
         public static Object Instantiate(Object original)
         {
-            return Cloner.Clone(original, null, null);
-        }
-
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-        {
-            return Cloner.Clone(original, position, rotation);
+            return Cloner.Clone(original);
         }
 
         public static T Instantiate<T>(T original) where T : Object
         {
-            return (T)Cloner.Clone(original, null, null);
+            return (T)Cloner.Clone(original);
         }
 
         public static void Destroy(Object obj) { Destroy(obj, 0f); }
@@ -72,12 +67,6 @@ namespace UnityEngine
         {
             if (IsNull(obj)) return;
             Player.ScheduleDestroy(obj, Time.time + t);
-        }
-
-        public static void DestroyImmediate(Object obj)
-        {
-            if (IsNull(obj)) return;
-            Player.DestroyNow(obj);
         }
 
         public static Object FindObjectOfType(Type type)

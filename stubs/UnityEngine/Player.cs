@@ -215,7 +215,7 @@ namespace UnityEngine
             }
         }
 
-        internal static void DestroyNow(Object obj)
+        static void DestroyNow(Object obj)
         {
             if (obj.destroyed) return;
             GameObject go = obj as GameObject;

@@ -184,7 +184,6 @@ namespace UnityEngine
     // 3D colliders: only held (GUIManager's camera mask); no 3D physics.
     public class Collider : Component
     {
-        public bool enabled = true;
     }
 
     public class BoxCollider : Collider

@@ -1,6 +1,4 @@
-// Stand-in for Unity's TextAsset: the bytes of a data file (Resources .bytes/.txt) and the same as text.
-using System.Text;
-
+// Stand-in for Unity's TextAsset: the bytes of a data file (Resources .bytes/.txt).
 namespace UnityEngine
 {
     public class TextAsset : Object
@@ -14,7 +12,5 @@ namespace UnityEngine
         }
 
         public byte[] bytes { get { return data; } }
-
-        public string text { get { return Encoding.UTF8.GetString(data); } }
     }
 }

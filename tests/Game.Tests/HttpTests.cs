@@ -62,7 +62,7 @@ public class HttpTests
         }
         finally
         {
-            UnityEngine.Object.DestroyImmediate(go);
+            UnityEngine.Object.Destroy(go);
         }
     }
 
