@@ -26,8 +26,8 @@ namespace UnityEngine
 
         public Quaternion rotation
         {
-            get { return parentTr == null ? localRot : Mul(parentTr.rotation, localRot); }
-            set { localRot = parentTr == null ? value : Mul(Inverse(parentTr.rotation), value); }
+            get { return parentTr == null ? localRot : parentTr.rotation * localRot; }
+            set { localRot = parentTr == null ? value : Quaternion.Inverse(parentTr.rotation) * value; }
         }
 
         internal Vector3 lossyScale
@@ -98,12 +98,12 @@ namespace UnityEngine
 
         public Transform FindChild(string name) { return Find(name); }
 
-        public Vector3 TransformDirection(Vector3 direction) { return Rotate(rotation, direction); }
+        public Vector3 TransformDirection(Vector3 direction) { return rotation * direction; }
 
         internal Vector3 TransformPoint(Vector3 p)
         {
             Vector3 s = lossyScale;
-            Vector3 r = Rotate(rotation, new Vector3(p.x * s.x, p.y * s.y, p.z * s.z));
+            Vector3 r = rotation * new Vector3(p.x * s.x, p.y * s.y, p.z * s.z);
             Vector3 w = position;
             return new Vector3(w.x + r.x, w.y + r.y, w.z + r.z);
         }
@@ -111,34 +111,9 @@ namespace UnityEngine
         internal Vector3 InverseTransformPoint(Vector3 p)
         {
             Vector3 w = position;
-            Vector3 r = Rotate(Inverse(rotation), new Vector3(p.x - w.x, p.y - w.y, p.z - w.z));
+            Vector3 r = Quaternion.Inverse(rotation) * new Vector3(p.x - w.x, p.y - w.y, p.z - w.z);
             Vector3 s = lossyScale;
             return new Vector3(Div(r.x, s.x), Div(r.y, s.y), Div(r.z, s.z));
-        }
-
-        // quaternion helpers on the fields only, so this file does not depend on which operators Quaternion has
-        internal static Quaternion Mul(Quaternion a, Quaternion b)
-        {
-            return new Quaternion(
-                a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
-                a.w * b.y + a.y * b.w + a.z * b.x - a.x * b.z,
-                a.w * b.z + a.z * b.w + a.x * b.y - a.y * b.x,
-                a.w * b.w - a.x * b.x - a.y * b.y - a.z * b.z);
-        }
-
-        internal static Quaternion Inverse(Quaternion q)
-        {
-            float n = q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w;
-            if (n == 0f) n = 1f;
-            return new Quaternion(-q.x / n, -q.y / n, -q.z / n, q.w / n);
-        }
-
-        internal static Vector3 Rotate(Quaternion q, Vector3 v)
-        {
-            // v + 2w(q x v) + 2 q x (q x v)
-            float cx = q.y * v.z - q.z * v.y, cy = q.z * v.x - q.x * v.z, cz = q.x * v.y - q.y * v.x;
-            float dx = q.y * cz - q.z * cy, dy = q.z * cx - q.x * cz, dz = q.x * cy - q.y * cx;
-            return new Vector3(v.x + 2f * (q.w * cx + dx), v.y + 2f * (q.w * cy + dy), v.z + 2f * (q.w * cz + dz));
         }
     }
 }
