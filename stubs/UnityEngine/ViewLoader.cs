@@ -1,4 +1,4 @@
-// Stand-in for Unity's prefab/asset-bundle loading: reads a VIEW, the text form of a prefab (DESIGN.md "Views"),
+// Stand-in for Unity's prefab/asset-bundle loading: reads a VIEW, the text form of a prefab (README.md "Views"),
 // into a template GameObject hierarchy that is outside the scene (no Awake) until it is Instantiate'd.
 //   # comment
 //   Root #Tag !inactive at (x,y,z): Comp1(field=value, ...), Comp2
