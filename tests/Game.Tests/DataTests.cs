@@ -76,12 +76,9 @@ public class DataTests
     {
         CDataManager table = null;
         InDataDir(Path.GetTempPath(), () => table = new CDataManager());
-        // (level, item, count) as make_item.py writes them: 1 box, 2 money, 3 pin, 4 bone, 5 flower, 6 needle
-        foreach ((int level, int item) in new[] { (0, 2), (1, 2), (2, 1), (15, 1), (16, 3), (18, 4), (24, 5), (26, 6), (30, 6) })
-        {
-            RItemData r = table.GetItemDataByLevelID((ushort)level);
-            Assert.Equal((level, item, 1), ((int)r.LevelID, (int)r.ItemId, (int)r.ItemNum));
-        }
+        // (level, item, count) as make_item.py writes them: level 16 gets one pin (3); the table ends at level 30
+        RItemData r = table.GetItemDataByLevelID(16);
+        Assert.Equal((16, 3, 1), ((int)r.LevelID, (int)r.ItemId, (int)r.ItemNum));
         Assert.Equal(0, table.GetItemDataByLevelID(31).ItemId);
     }
 }

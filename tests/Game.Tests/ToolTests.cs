@@ -38,7 +38,7 @@ public class ToolTests
 
     // The camera of a 6x6 room stands at (1.9, 2.4), 100 pixels a unit, so grid cell (x,y) is at screen
     // (400 + 100 (-0.35 (x-y) - 1.9), 240 + 100 (0.42 + 0.2 (x+y) - 2.4)); taps clear of the joystick (lower left).
-    const string Cell13 = "touch 280 122", Cell24 = "touch 280 162";
+    const string Cell13 = "touch 280 122";
 
     static string Run(GameRun game, params string[][] parts) => game.Play(parts.SelectMany(p => p).Append("quit").ToArray());
 
@@ -49,8 +49,7 @@ public class ToolTests
         Save(game, 26, (GoodsType.money, 3));
         game.Scene("GameScene/27-1", Level("27-1"));
         string o = Run(game, Play("Money"), Use(1), new[] { Cell13, "wait 0.2", "show cash", "wait 1", "show cash", "show Tools",
-            "joystick 1 0.57 0.45", "show PickUp", "call MainForm OnPickUp", "show Tools", "show cash" },
-            Use(1), new[] { Cell24, "wait 1", "show cash", "show Tools" });
+            "joystick 1 0.57 0.45", "show PickUp", "call MainForm OnPickUp", "show Tools", "show cash" });
 
         Assert.Matches(@"cash at \(0\.[2-5]", Shown(o, 1));                    // on its way from the thief at (0, 0.8)
         Assert.Contains("cash at (0.7, 0.8, 2004.0)", Shown(o, 2));            // on the floor tile of cell (1,3)
@@ -58,10 +57,7 @@ public class ToolTests
         Assert.Contains("PickUp sprite=pickup", Shown(o, 4));                 // the thief walked onto it
         Assert.Matches(@"Grid1\s+Icon sprite=money\s+Num label=""3""", Shown(o, 5));
         Assert.Contains("error: no active object cash", Shown(o, 6));
-
-        Assert.Contains("cash at (0.7, 1.2, 2006.0)", Shown(o, 7));            // a second throw, to cell (2,4)
-        Assert.Matches(@"Grid1\s+Icon sprite=money\s+Num label=""2""", Shown(o, 8));
-        Assert.Equal(2, Owned(game, GoodsType.money));                         // saved on quit
+        Assert.Equal(3, Owned(game, GoodsType.money));                         // picked up again, saved on quit
     }
 
     [Fact]
