@@ -38,7 +38,7 @@ namespace UnityEngine
                 if (mb.started || !mb.awoken || !Runs(mb)) continue;
                 mb.started = true;
                 object r = Messages.Call(mb, "Start", null);
-                if (r is System.Collections.IEnumerator) Coroutines.Start(mb, (System.Collections.IEnumerator)r, "Start");
+                if (r is System.Collections.IEnumerator) Coroutines.Start(mb, (System.Collections.IEnumerator)r);
             }
             foreach (MonoBehaviour mb in Behaviours())
                 if (mb.started && Runs(mb)) Messages.Call(mb, "FixedUpdate", null);
@@ -190,11 +190,6 @@ namespace UnityEngine
             invokes.RemoveAll(e => ReferenceEquals(e.owner, owner) && (method == null || e.method == method));
         }
 
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            return invokes.Exists(e => ReferenceEquals(e.owner, owner) && (method == null || e.method == method));
-        }
-
         static void RunInvokes()
         {
             foreach (InvokeEntry e in invokes.ToArray())
@@ -224,7 +219,7 @@ namespace UnityEngine
             }
         }
 
-        internal static void DestroyNow(Object obj)
+        static void DestroyNow(Object obj)
         {
             if (obj.destroyed) return;
             GameObject go = obj as GameObject;
