@@ -5,12 +5,13 @@ using System.Text.RegularExpressions;
 public class LevelTests
 {
     // a W x H room: the start entrance at grid `start`, the exit in the far corner, one guard patrolling far away
-    static string Level(string id, int w, int h, string start) =>
+    // (from grid (W-1,0) to (W-1,`to`))
+    static string Level(string id, int w, int h, string start, int to = 1) =>
         $"# {id}: 测试关卡\n" +
         $"{id}: SceneMsg(map=({w},{h}))\n" +
         $"  Start: MapEnterance(eventType=起点, position={start}, delete=[(0,0), (1,0), (0,1)])\n" +
         $"  Exit: MapEnterance(eventType=出口, position=({w - 1},{h - 1})), PolygonCollider2D(isTrigger=true, points=[(0,0.22), (0.35,0.42), (0,0.62), (-0.35,0.42)])\n" +
-        $"  Guard: NpcMsg(path=[({w - 1},0), ({w - 1},1)]), NpcBase(m_npcType=normal, moveSpeed=1.4, pursueSpeed=1.8, isMoneyEffective=true, " +
+        $"  Guard: NpcMsg(path=[({w - 1},0), ({w - 1},{to})]), NpcBase(m_npcType=normal, moveSpeed=1.4, pursueSpeed=1.8, isMoneyEffective=true, " +
         "isBoxEffective=true, isNeedleEffective=true, isFlowerEffective=true, isPoisonEffective=true, isPretendEffective=true, isMedicineEffective=true)\n";
 
     // title menu -> level n -> start -> loaded (the loading screen seen on the way), then `more`, then quit
@@ -94,36 +95,38 @@ public class LevelTests
     {
         using GameRun game = new GameRun();
         game.PastComic(0);
-        game.Scene("GameScene/1-1", Level("1-1", 10, 10, "(2,2)"));
+        game.Scene("GameScene/1-1", Level("1-1", 10, 10, "(2,2)", 6));
         string o = game.Play(Cmds(1, "call Own/Money OnPress true", "show ToolBox", "call GoodsForm OnStart", "wait 2",
-            "call MainForm OnPause", "wait 3", "show",
-            "call PauseForm OnContinue", "wait 1", "show", "call MainForm OpenOption", "wait 0.3", "show OptionForm",
+            "call MainForm OnPause", "show NPC_Nor", "wait 3", "show", "show NPC_Nor",
+            "call PauseForm OnContinue", "wait 1", "show", "show NPC_Nor", "call MainForm OpenOption", "wait 0.3", "show OptionForm",
             "call OptionForm OnReturn", "joystick 0 1 0.5", "show RoleModel",
             "call MainForm OnPause", "call PauseForm OnReStart", "wait 3", "show", "show RoleModel",
             "call GoodsForm OnStart", "wait 1", "call MainForm OnPause", "call PauseForm OnReTurn", "wait 1", "show", "show RoleModel"));
 
         Assert.Matches(@"Slot1\s+Icon sprite=\s+Num label=""""", Shown(o, 2));   // none owned: nothing goes in
-        string paused = Shown(o, 3);
+        string paused = Shown(o, 4);
         Assert.Contains("PauseForm", paused);
         Assert.DoesNotContain("New joystick", paused);
         Assert.Matches(@"S1 sprite=2", paused);                  // the timer stood still for the 3 s of pause
-        string going = Shown(o, 4);
+        Assert.Equal(At(Shown(o, 3)), At(Shown(o, 5)));         // and so did the patrolling guard
+        string going = Shown(o, 6);
         Assert.DoesNotContain("PauseForm", going);
         Assert.Contains("New joystick", going);
         Assert.Matches(@"S1 sprite=3", going);
-        Assert.Contains("Music", Shown(o, 5));                   // options from the HUD
-        float[] moved = At(Shown(o, 6));
-        Assert.True(moved[1] > 1.3f, Shown(o, 6));
+        Assert.NotEqual(At(Shown(o, 5)), At(Shown(o, 7)));      // the guard walks on
+        Assert.Contains("Music", Shown(o, 8));                   // options from the HUD
+        float[] moved = At(Shown(o, 9));
+        Assert.True(moved[1] > 1.3f, Shown(o, 9));
 
-        string again = Shown(o, 7);                              // restart: the loadout again, the thief at the start
+        string again = Shown(o, 10);                             // restart: the loadout again, the thief at the start
         Assert.Contains("GoodsForm", again);
         Assert.DoesNotContain("MainForm", again);
-        Assert.Equal(1.2f, (float)Math.Round(At(Shown(o, 8))[1], 1));
+        Assert.Equal(1.2f, (float)Math.Round(At(Shown(o, 11))[1], 1));
 
-        string map = Shown(o, 9);
+        string map = Shown(o, 12);
         Assert.Contains("LevelForm", map);
         Assert.DoesNotContain("MainForm", map);
         Assert.DoesNotContain("EasyTouchForm\n    New joystick", map.Replace("\r", ""));
-        Assert.Contains("error: no active object RoleModel", Shown(o, 10));    // the level is taken down
+        Assert.Contains("error: no active object RoleModel", Shown(o, 13));    // the level is taken down
     }
 }
