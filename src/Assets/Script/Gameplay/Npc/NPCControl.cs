@@ -39,7 +39,7 @@ public class NPCControl : MonoBehaviour
     bool rotateLock = true;
 	Vector3 targetPos = new Vector3(0,0,0);
 	[HideInInspector]
-	public bool moveLock = false;
+	public bool moveLock = true;
 	byte m_moveFlag = 0;
 	bool towards = true;
 	bool movingLock = true;
