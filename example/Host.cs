@@ -10,7 +10,8 @@ using UnityEngine;
 
 public class Host
 {
-    public const float Frame = 1f / 30f;
+    //一帧的时长: 按游戏设的 Application.targetFrameRate (Main.Start 设 60), 没设就 1/30 s
+    public static float Frame { get { return Application.targetFrameRate > 0 ? 1f / Application.targetFrameRate : 1f / 30f; } }
     const string Joystick = "New joystick";
     readonly TextWriter output;
     public bool Ended;

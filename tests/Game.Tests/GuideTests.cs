@@ -98,7 +98,7 @@ public class GuideTests
         using GameRun game = new GameRun();
         game.PastComic(17);
         game.Scene("GameScene/18-1", Level("18-1"));
-        string o = game.Play(Enter(18).Concat(new[] { "show",
+        string o = game.Play(Enter(18).Concat(new[] { "wait 0.1", "show",       // a moment the typing cursor shows
             "call ToolsAny/Tap OnPress true", "show Dialog", "call ToolsAny/Tap OnPress true", "wait 0.2", "show Dialog",
             "call ToolsAny/Tap OnPress true", "call ToolsAny/Tap OnPress true", "show",
             "call MainForm OnPause", "call PauseForm OnReStart", "wait 3", "call GoodsForm OnStart", "wait 1", "show", "quit" }).ToArray());

@@ -68,7 +68,7 @@ public class ShopTests
         Prepare(game.DataDir, 200, 8);
         // level 9 opens the box (148) right of the money (reached by holding the right button); one box: cancel;
         // two boxes: too little gold -> gold tab
-        string text = game.Play("wait 1", Open, "call ShopForm OnClickRightBtn", "wait 2.5", "call ShopForm OnReleaseRightBtn",
+        string text = game.Play("wait 1", Open, "call ShopForm OnClickRightBtn", "wait 1.6", "call ShopForm OnReleaseRightBtn",
             "show ShopForm/GoodsPanel/BigGoodsFrame", Add1, "call ShopForm OnDeal", "show TipsForm", "call TipsForm OnClickNo", "show ShopForm/HaveMoney", Add1, "call ShopForm OnDeal", "show TipsForm",
             "call TipsForm OnClickOK", "show ShopForm", "quit");
         Assert.Contains("icon sprite=goods4", text);
