@@ -85,7 +85,7 @@ public class GuideForm01 : MonoBehaviour
             case 2:
                 Global.MainFormMgr.RemoveToolBox(false, false);
                 easyTouchObj.SetActive(true);
-                sceneScale.SetActive(false);
+                sceneScale.SetActive(true);
                 Global.MainFormMgr.RemoveToolBox(false, true);
 
                 Global.NewbinGuideMgr.ShowDialog( this.gameObject, "用两只手试试缩放吧!", 1, DialogType.LeftUp, true, false, null);

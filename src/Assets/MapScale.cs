@@ -31,8 +31,6 @@ public class MapScale : MonoBehaviour
 
         if (pinch)
         {
-            isThrowTool = Camera.main.GetComponent<Main>().isCanClick;
-            Camera.main.GetComponent<Main>().isCanClick = false;
             if (Global.RoleMgr.roleControl != null && Global.RoleMgr.roleControl.rigidbody2D.velocity != Vector2.zero)
             {
                 Global.RoleMgr.roleControl.rigidbody2D.velocity = Vector2.zero;
@@ -51,6 +49,8 @@ public class MapScale : MonoBehaviour
                 if (!Global.EasyTouchFormMgr.etf.gameObject.transform.FindChild("New joystick").gameObject.activeSelf) return;
             }
             if (Global.NewbinGuideMgr.isGuidingForScale) return;
+            isThrowTool = Camera.main.GetComponent<Main>().isCanClick;
+            Camera.main.GetComponent<Main>().isCanClick = false;
             isScaled = true;
             camera.orthographicSize = CameraData.scaledCameraOSize;
             Global.EasyTouchFormMgr.CloseNewjoystick();

@@ -46,6 +46,7 @@ public class DataTests
         InDataDir(game.DataDir, () => Assert.Equal("stars 110 hidden 0001 treasure 1 gold 1234 item2 5", Read()));
         Assert.Equal(new[] { "HNNSavedData1.xml", "HNNSavedData2.xml", "HNNSavedData3.xml", "PlayerPrefs.txt" },
             Directory.GetFiles(game.DataDir).Select(Path.GetFileName).Order());
+        Assert.False(new IMSaveData().CanDelItme(1, (int)GoodsType.box));   // a new save has no item to use
     }
 
     [Fact]

@@ -43,7 +43,9 @@ public class MenuTests
     {
         using GameRun game = Saved(2, stars: new[] { 3, 1 });
         string o = game.Play("wait 1", "call StartForm OnStart", "wait 1", "show",
-            "call Level3 OnClick", "wait 1.5", "show LevelForm/Scale/Map/Level3", "show LevelForm/Scale/Map/Level0",
+            "call Level3 OnClick", "wait 0.2", "call Level3 OnClick", "wait 1",    // a double click does nothing
+            "call Level3 OnClick", "show LevelForm/Scale/Map/Level0",             // a click waits 0.4 s for a second one
+            "wait 1.5", "show LevelForm/Scale/Map/Level3", "show LevelForm/Scale/Map/Level0",
             "call Level3 OnClick", "wait 1", "show",
             "call LevelInfoForm OnReturn", "wait 0.5", "show", "call LevelForm OnReturn", "show", "quit");
         string map = Shown(o, 1);
@@ -53,15 +55,16 @@ public class MenuTests
         Assert.True(Line(map, "Star2 ") && !Line(map, "Star3 "));
         Assert.Equal(4, Regex.Matches(map, "^ *Sprite[123] ", RegexOptions.Multiline).Count);
         Assert.Contains("redman_wait", Shown(o, 2));
-        Assert.DoesNotContain("redman", Shown(o, 3));
-        string info = Shown(o, 4);
+        Assert.Contains("redman_wait", Shown(o, 3));
+        Assert.DoesNotContain("redman", Shown(o, 4));
+        string info = Shown(o, 5);
         Assert.Contains("LevelInfoForm", info);
         Assert.Contains("Text3", info);
         Assert.DoesNotContain("Text2", info);
         Assert.False(Line(info, "LevelForm"));
         Assert.Contains("TalkingData: EnterLevel 3关", o);
-        Assert.True(Line(Shown(o, 5), "LevelForm") && !Line(Shown(o, 5), "LevelInfoForm"));
-        Assert.True(Line(Shown(o, 6), "StartForm") && !Line(Shown(o, 6), "LevelForm"));
+        Assert.True(Line(Shown(o, 6), "LevelForm") && !Line(Shown(o, 6), "LevelInfoForm"));
+        Assert.True(Line(Shown(o, 7), "StartForm") && !Line(Shown(o, 7), "LevelForm"));
     }
 
     [Fact]

@@ -170,5 +170,10 @@ public class NpcTests
         Assert.Contains("anim=\"Take walk\"", Shown(o, 3));           // and the guard walks his path
         Assert.Equal(2.8f, At(Shown(o, 3))[1], 1);
         Assert.DoesNotContain("FailedTipsForm", o);
+
+        using GameRun plain = Game(1, Guard, "TV1 at (0.7,1.2,0): TV(NpcPosition=[(3,6)])", "  Television",   // a TV without the countdown
+            "    Effect #TV: SpriteRenderer, " + Area, "    Press #TV: TVPress(target=@TV1/Television), " + Area,
+            "    ResponseArea #TV: CircleCollider2D(isTrigger=true, radius=2.5)");
+        Assert.Contains("NPC_Nor at", Play(plain, 1, "show NPC_Nor"));      // the level still loads
     }
 }

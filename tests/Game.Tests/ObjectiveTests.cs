@@ -43,26 +43,42 @@ public class ObjectiveTests
             "Key1 at (0.35,1.42,0): MapEnterance(eventType=钥匙, aim=\"key1\", position=(2,3)), " + Cell,
             "Key2 at (-0.35,1.42,0): MapEnterance(eventType=钥匙, aim=\"key2\", position=(3,2)), " + Cell));
         string o = Play(game,
-            "joystick 0.5 -0.25 0.3", "click 315 62", "show TipsForm", "call TipsForm OnClickOK",      // fake door
-            "joystick 0 1 0.3", "click 350 174", "show TipsForm", "call TipsForm OnClickOK",            // door, no key
+            "joystick 0.5 -0.25 0.3", "click 315 62", "show TipsForm", "call TipsForm OnClickNo",      // fake door
+            "click 315 62", "show TipsForm", "call TipsForm OnClickOK",                                 // cancelled: again
+            "joystick 0 1 0.3", "click 350 174", "show TipsForm", "call TipsForm OnClickNo",            // door, no key
+            "click 350 174", "show TipsForm", "call TipsForm OnClickOK",
             "joystick -1 0 0.5", "click 245 102", "show MovingObj", "wait 2", "show MovingObj",        // the key
             "joystick 1 0 0.5", "click 350 174", "joystick 1 0 0.3", "wait 1",                          // open, go in
             "show MainObject/GameObject", "show",
             "joystick 0 1 0.25", "wait 1", "show MainObject/GameObject", "show RoleModel");             // teleport
 
         Assert.Contains("label=\"你被骗了 假门噢！\"", Shown(o, 1));
-        Assert.Contains("label=\"需要钥匙哦！\"", Shown(o, 2));
-        Assert.Contains("  8 at (-0.3, 1.0, 0.0)", Shown(o, 3));     // from the key's cell to the thief, then gone
-        Assert.DoesNotContain("8", Shown(o, 4));
-        Assert.Contains("1-2", Shown(o, 5));
-        string hud = Shown(o, 6);
+        Assert.Contains("label=\"你被骗了 假门噢！\"", Shown(o, 2));
+        Assert.Contains("label=\"需要钥匙哦！\"", Shown(o, 3));
+        Assert.Contains("label=\"需要钥匙哦！\"", Shown(o, 4));
+        Assert.Contains("  8 at (-0.3, 1.0, 0.0)", Shown(o, 5));     // from the key's cell to the thief, then gone
+        Assert.DoesNotContain("8", Shown(o, 6));
+        Assert.Contains("1-2", Shown(o, 7));
+        string hud = Shown(o, 8);
         Assert.Contains("MainForm", hud);                            // the same level goes on: no loadout again
         Assert.DoesNotContain("GoodsForm", hud);
-        string room3 = Shown(o, 7);
+        string room3 = Shown(o, 9);
         Assert.Contains("1-3", room3);
         Assert.DoesNotContain("Key1", room3);                        // key1 was kept: not shown again
         Assert.Contains("Key2", room3);
-        Assert.StartsWith(" RoleModel\nRoleModel at (0.0, 1.6,", Shown(o, 8).Replace("-0.0", "0.0"));
+        Assert.StartsWith(" RoleModel\nRoleModel at (0.0, 1.6,", Shown(o, 10).Replace("-0.0", "0.0"));
+
+        // a sliding door (LockedDoor): clicked with the key it opens once, one height up, however often it is clicked
+        using GameRun slide = Game();
+        slide.Scene("GameScene/1-1", Room("1-1", Start,
+            "Key at (-0.35,1.02,0): MapEnterance(eventType=钥匙, aim=\"key1\", position=(2,1)), " + Cell,
+            "Door at (0.7,1.22,0): MapEnterance(eventType=锁着的门, aim=\"1-2\", NeedID=\"key1\", position=(2,2)), LockedDoor, " +
+            "PolygonCollider2D(isTrigger=true, points=[(-0.6,-0.3), (0.6,-0.3), (0.6,0.3), (-0.6,0.3)])",
+            "  door2", "  DoorArea", "  Area2", "  Enter"));
+        o = Play(slide, "joystick 0.5 -0.25 0.3", "joystick 0 1 0.3", "joystick -1 0 0.5", "click 245 102", "wait 2", "joystick 1 0 0.5",
+            "click 350 122", "wait 1", "click 350 122", "wait 3", "show MainObject/GameObject", "click 350 122", "wait 3", "show MainObject/GameObject");
+        Assert.Contains("door2 at (0.0, 1.4, 0.0)", Shown(o, 1));
+        Assert.Contains("door2 at (0.0, 1.4, 0.0)", Shown(o, 2));
     }
 
     // one room: hidden item "1-1", the chest, the final treasure "1-0" and the exit door; the steal stage of level 1
@@ -151,18 +167,20 @@ public class ObjectiveTests
     public void TheWinScreenKeepsEachLevelsOwnBestScoreAndALowerScoreLeavesItAsItIs()
     {
         using GameRun game = TreasureLevel();
-        game.PastComic(3);                                           // levels 1 and 2 show no intro card
         string prefs = Path.Combine(game.DataDir, "PlayerPrefs.txt"), scenes = game.ScenesDir;
-        File.WriteAllText(prefs, File.ReadAllText(prefs).Replace("{", "{\"Score1\": \"i:99999\", "));
+        File.WriteAllText(prefs, File.ReadAllText(prefs).Replace("{", "{\"Score1\": \"i:99999\", ")
+            .Replace(GameRun.Guide, "011021" + GameRun.Guide[6..]));           // the tools guide of level 2 already seen
         game.Scene("GameScene/2-1", File.ReadAllText(Path.Combine(scenes, "GameScene/1-1_Android.unity3d")).Replace("1-", "2-"));
         game.Scene("Prefabs/Steal/2", File.ReadAllText(Path.Combine(scenes, "Prefabs/Steal/1_Android.unity3d")));
         string[] win = new[] { "wait 3", "call GoodsForm OnStart", "wait 1", "joystick -1 0.57 0.25" }.Concat(Steal).Concat(new[] {
             "joystick 0.5 0.87 0.45", "touch 280 162", "joystick 0 1 0.55", "wait 8", "call WinForm OnClickTime",
-            "show WinForm/Info", "call WinForm OnReTurn" }).ToArray();
-        string o = game.Play(ToLevel(1).Concat(win).Concat(ToLevel(2).Skip(2)).Concat(win).Append("quit").ToArray());
+            "show WinForm/Info", "call WinForm OnNext", "wait 0.6", "show LevelForm/Scale/Map", "wait 3" }).ToArray();
+        string o = game.Play(ToLevel(1).Concat(win).Append("call LevelInfoForm OnStart").Concat(win).Append("quit").ToArray());
 
         Assert.Contains("最佳成绩:99999\\n", Shown(o, 2));           // level 1's stored best stays
-        Assert.Matches(@"通关成绩:(\d+)\\n最佳成绩:\1\\n", Shown(o, 4));  // level 2's own best: this first win
+        Assert.Matches(@"通关成绩:(\d+)\\n最佳成绩:\1\\n", Shown(o, 5));  // level 2's own best: this first win
+        Assert.Contains("BlackHouse2 sprite= at (0.0, 18.0, 0.0)", Shown(o, 3));   // next: the map, the next house grows in
+        Assert.Contains("BlackHouse3 sprite= at (0.0, 18.0, 0.0)", Shown(o, 6));   // and so does the one after
         Assert.Contains("\"Score1\": \"i:99999\"", File.ReadAllText(prefs));
         Assert.Matches("\"Score2\": \"i:[1-9]", File.ReadAllText(prefs));
     }

@@ -48,7 +48,8 @@ public class ToolTests
         using GameRun game = new GameRun();
         Save(game, 26, (GoodsType.money, 3));
         game.Scene("GameScene/27-1", Level("27-1"));
-        string o = Run(game, Play("Money"), Use(1), new[] { Cell13, "wait 0.2", "show cash", "wait 1", "show cash", "show Tools",
+        string o = Run(game, Play("Money"), Use(1), new[] { "pinch in", "pinch in", "wait 1.2", "pinch out", "wait 0.3",   // zoomed out and back
+            Cell13, "wait 0.2", "show cash", "wait 1", "show cash", "show Tools",
             "joystick 1 0.57 0.45", "show PickUp", "call MainForm OnPickUp", "show Tools", "show cash" });
 
         Assert.Matches(@"cash at \(0\.[2-5]", Shown(o, 1));                    // on its way from the thief at (0, 0.8)

@@ -80,6 +80,7 @@ public class ResourceManager
 
     private IEnumerator DownloadResourceTest(string path,string name,DownLoadCallback callBack)
     {
+        WWW LoadingObj = null;  //每次加载用自己的请求, 同时加载时不互相覆盖
         if (Application.platform == RuntimePlatform.WindowsPlayer || Application.platform == RuntimePlatform.WindowsEditor)
         {
             LoadingObj = new WWW("file:///" + Application.dataPath + "/StreamingAssets/" + path + name + "_Android.unity3d");
@@ -100,6 +101,7 @@ public class ResourceManager
         if (LoadingObj == null || LoadingObj.error != null || LoadingObj.assetBundle == null)
         {
             Debug.LogError("载入错误:" + path + name);
+            if (LoadingObj != null) LoadingObj.Dispose();
             yield break;
         }
         GameObject form = Object.Instantiate(LoadingObj.assetBundle.mainAsset) as GameObject;

@@ -3,7 +3,7 @@ using System;
 
 public class Common : MonoBehaviour {
 
-	private static readonly string MAC = SystemInfo.deviceUniqueIdentifier;
+	private static string MAC { get { return SystemInfo.deviceUniqueIdentifier; } }
 	private static readonly string UrlBasc = "http://203.0.113.17:90/";
 	private static readonly string AddNewUser = UrlBasc + "AddNewUser.aspx";
 	private static readonly string BuyItem = UrlBasc + "BuyItem.aspx";

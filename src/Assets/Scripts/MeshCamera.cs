@@ -78,6 +78,7 @@ public class MeshCamera : MonoBehaviour {
             }
         }
         Debug.LogError("Npc数量超限！");
+        Destroy(newNpcModel);
         return null;
     }
 

@@ -180,7 +180,7 @@ public class SceneDraw : MonoBehaviour
                 npcTelevision.TVeffect = npcTelevision.transform.FindChild("Effect").GetComponent<SpriteRenderer>();
                 npcTelevision.TVeffect.enabled = false;
                 Transform tmpFind = npcTelevision.transform.FindChild("TvTime_daojishi");
-                npcTelevision.spTime = npcTelevision.transform.FindChild("TvTime_daojishi").GetComponent<SpriteRenderer>();
+                npcTelevision.spTime = tmpFind != null ? tmpFind.GetComponent<SpriteRenderer>() : null;
                 if (tmpFind != null)
                 {
                     npcTelevision.spTime = tmpFind.GetComponent<SpriteRenderer>();
@@ -506,10 +506,10 @@ public class SceneDraw : MonoBehaviour
                     bugCount += 1;
                     Debug.LogError(bugCount + "." + pass + ":起点" + enterances[i].name + "消除的地板格子太少或没有（delete），要大于2个！");
                 }
-                EdgeCollider2D cs = GetComponent<EdgeCollider2D>();
+                EdgeCollider2D cs = enterances[i].GetComponent<EdgeCollider2D>();
                 if (cs == null)
                 {
-                    cs = GetComponentInChildren<EdgeCollider2D>();
+                    cs = enterances[i].GetComponentInChildren<EdgeCollider2D>();
                 }
                 if (cs == null)
                 {

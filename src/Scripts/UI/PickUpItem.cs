@@ -25,14 +25,14 @@ public class PickUpItem : MonoBehaviour
     }
 
     /// <summary>
-    /// 道具被小偷捡走,正在跑过来拿的NPC改为追小偷
+    /// 道具被小偷捡走,正在跑过来拿这个道具的NPC改为追小偷
     /// </summary>
     public void sendToNpc()
     {
         NPCControl[] npcs = FindObjectsOfType<NPCControl>();
         foreach (NPCControl npc in npcs)
         {
-            if (npc.isRunningToMoney)
+            if (npc.isRunningToMoney && npc.moneyCollider != null && npc.moneyCollider.gameObject == gameObject)
             {
                 npc.RemoveMoneyState();
             }

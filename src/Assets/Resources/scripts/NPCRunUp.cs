@@ -228,7 +228,7 @@ public class NPCRunUp : MonoBehaviour
             }
             tweenPosition = UITweener.Begin<TweenPosition>(gameObject, andT);
             tweenPosition.from = TheRunNpc.transform.localPosition;
-            tweenPosition.to = new Vector3(Global.CRole.PlayerPosX, Global.CRole.PlayerPosY, TheRunNpc.transform.localPosition.z);
+            tweenPosition.to = isViewOut ? new Vector3(roleExitVertor.x, roleExitVertor.y, TheRunNpc.transform.localPosition.z) : new Vector3(Global.CRole.PlayerPosX, Global.CRole.PlayerPosY, TheRunNpc.transform.localPosition.z);
             tweenPosition.duration = andT;
             tweenPosition.IgnoreZ = true;
             tweenPosition.ignoreTimeScale = false;

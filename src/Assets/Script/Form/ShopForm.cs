@@ -892,6 +892,7 @@ public class ShopForm : MonoBehaviour
     void OnClickLeftBtn()
     {
         RBtnCol.gameObject.SetActive(false);
+        CountTime = 0;
         InvokeRepeating("PressTimer", 0F, 0.02F);
         isLeft = true;
         SetTrue();
@@ -902,6 +903,7 @@ public class ShopForm : MonoBehaviour
     void OnClickRightBtn()
     {
         LBtnCol.gameObject.SetActive(false);
+        CountTime = 0;
         InvokeRepeating("PressTimer", 0F, 0.02F);
         isRight = true;
         SetTrue();

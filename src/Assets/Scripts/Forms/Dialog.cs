@@ -183,10 +183,12 @@ public class Dialog : MonoBehaviour
                     ToolsSprite.spriteName = "001";
                     ToolsSprite.height = 70;
                     ToolsSprite.width = 70;
-                    ToolsSprite.gameObject.AddComponent<UISpriteAnimation>();
+                    if (ToolsSprite.GetComponent<UISpriteAnimation>() == null)
+                        ToolsSprite.gameObject.AddComponent<UISpriteAnimation>();
                     UISpriteAnimation uisa = ToolsSprite.GetComponent<UISpriteAnimation>();
                     if (uisa != null)
                     {
+                        uisa.enabled = true;
                         uisa.framesPerSecond = 15;
                         uisa.namePrefix = "0";
                     }
@@ -284,6 +286,8 @@ public class Dialog : MonoBehaviour
         }
         if (pos == labelLength + count / 2 * 11)
         {
+            isShowOver = true;
+            CancelInvoke("ShowLabel");
             return;
         }
         if (content[pos].ToString() == "[")

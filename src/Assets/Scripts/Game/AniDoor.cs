@@ -101,6 +101,11 @@ public class AniDoor : MonoBehaviour
 	{
 		isOpenTips = false;
 	}
+
+	void OnClickNo()
+	{
+		isOpenTips = false;
+	}
 	
     /**
 	 * 传送

@@ -44,4 +44,9 @@ public class FakeDoor : MonoBehaviour {
 	{
 		isOpenTips = false;
 	}
+
+	void OnClickNo()
+	{
+		isOpenTips = false;
+	}
 }

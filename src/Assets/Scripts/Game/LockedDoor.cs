@@ -55,7 +55,7 @@ public class LockedDoor : MonoBehaviour
 
     public void OnMouseDown()
     {
-        if (!m_CanClick)
+        if (!m_CanClick || m_State != (int)global::State.CLOSED)
             return;
         m_State = (int)global::State.OPENING;
         m_OpenTick = 0;

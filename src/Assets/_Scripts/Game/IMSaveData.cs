@@ -129,7 +129,7 @@ public struct IMSaveData
 
     public bool CanDelItme(int DelItme, int ID)
     {
-        if (ID >= Itme.Length)
+        if (ID >= ItmeValue.Length)
         {
             return false;
         }

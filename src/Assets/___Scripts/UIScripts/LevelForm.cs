@@ -59,6 +59,8 @@ public class LevelForm : MonoBehaviour
 
     public void HouseScale()
     {
+        ChangeState = 1;
+        CancelInvoke("change");
 
         InvokeRepeating("change", 0f, 0.02f);
         string sceneName = Global.SceneMgr.SceneNameNow;

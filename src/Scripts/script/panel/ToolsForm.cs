@@ -85,7 +85,7 @@ public class ToolsForm : MonoBehaviour {
                 switch (child.name)
                 {
                     case "box":
-                        Global.RoleMgr.UseToolsByBox(false, true, false); OnUse = false; break;
+                        Global.RoleMgr.UseToolsByBox(false, true, false); OnUse = false; BoxOnUse = false; break;
                     case "money": Global.RoleMgr.GiveUpUsingTools(); Global.CRole.ToolsInfo[1].toolsCount++; OnUse = false; break;
                     case "snail": Global.RoleMgr.GiveUpUsingTools(); Global.CRole.ToolsInfo[2].toolsCount++; OnUse = false; break;
                     case "bone": Global.RoleMgr.GiveUpUsingTools(); Global.CRole.ToolsInfo[3].toolsCount++; OnUse = false; break;

@@ -107,6 +107,9 @@ public class IELoadResource : MonoBehaviour
         if (LoadingObj == null || LoadingObj.error != null || LoadingObj.assetBundle == null)
         {
             Debug.LogError("载入错误:" + path + name);
+            if (LoadingObj != null) LoadingObj.Dispose();
+            if (isGUI) Global.ResourceMgr.FormName[id] = string.Empty;
+            UnityEngine.Object.Destroy(this.gameObject);
             yield break;
         }
         GameObject form = UnityEngine.Object.Instantiate(LoadingObj.assetBundle.mainAsset) as GameObject;
@@ -223,6 +226,8 @@ public class IELoadResource : MonoBehaviour
         if (LoadingObj == null || LoadingObj.error != null || LoadingObj.assetBundle == null)
         {
             Debug.LogError("载入错误:Prefabs/Model/" + npcName);
+            if (LoadingObj != null) LoadingObj.Dispose();
+            UnityEngine.Object.Destroy(this.gameObject);
             yield break;
         }
         GameObject obj = UnityEngine.Object.Instantiate(LoadingObj.assetBundle.mainAsset) as GameObject;

@@ -18,6 +18,7 @@ public class IndexMessager : MonoBehaviour {
             m_State = (byte)E_State.DoubleClick;
             target.SendMessage(DoubleClickName, idx);
             m_State = (byte)E_State.UnClick;
+            ClickCountTime = 0.0f;
         }
     }
     void Start()
@@ -27,8 +28,8 @@ public class IndexMessager : MonoBehaviour {
     {
         if (m_State == (byte)E_State.CanClick)
         {
-            ClickCountTime += 1.0f;         //双击时间，目前设置将近为0.4秒
-            if (ClickCountTime >= 20.0f)
+            ClickCountTime += Time.deltaTime;         //双击时间，目前设置将近为0.4秒
+            if (ClickCountTime >= 0.4f)
             {
                 target.SendMessage(clickName, idx);
                 m_State = (byte)E_State.UnClick;

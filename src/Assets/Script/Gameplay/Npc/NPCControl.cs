@@ -25,7 +25,7 @@ public class NPCControl : MonoBehaviour
     public SpriteRenderer spShadow;
     public MeshRenderer meshRenderer;
 
-    Collider2D moneyCollider;
+    internal Collider2D moneyCollider;
 
     [HideInInspector]
 	public NPCControl npcControl;

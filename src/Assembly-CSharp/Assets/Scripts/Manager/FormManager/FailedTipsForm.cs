@@ -98,6 +98,7 @@ public class FailedTipsForm : MonoBehaviour {
 			ShowSprite (dian2);
 			ShowSprite (dian3);
 			ShowSprite (dian4);
+			ShowSprite (dian5);
 		}else if(x < -86f && x > -106f){
 			HideSprite (dian1);
 			ShowSprite (dian2);
