@@ -86,12 +86,12 @@ public class NpcTelevision : MonoBehaviour {
                 return;
             }
         }
-		NPCControl xx =  target.GetComponent<NPCControl>();
-		if(xx == null) return;
+		NPCControl control =  target.GetComponent<NPCControl>();
+		if(control == null) return;
      
 		for (int i = 0; i < Npc.Length; i++)
         {
-			if(Npc[i] == xx.npcControl.gameObject) {
+			if(Npc[i] == control.npcControl.gameObject) {
 				Npc[i] = null;
 				return;
 			}
@@ -126,8 +126,8 @@ public class NpcTelevision : MonoBehaviour {
     }
 	void NpcOnTriggerEnter2D(Collider2D collider)
 	{
-		NPCRunUp xx =  collider.GetComponent<NPCRunUp>();
-		if(xx.isSeeTV) {
+		NPCRunUp runUp =  collider.GetComponent<NPCRunUp>();
+		if(runUp.isSeeTV) {
 			for (int i = 0; i < Npc.Length; i++)
 			{
 				if(Npc[i] == collider.gameObject) {
@@ -143,20 +143,20 @@ public class NpcTelevision : MonoBehaviour {
 			if(Npc[i] == collider.gameObject) return;
 		}
 		
-		NPCControl yy = collider.transform.GetComponent<NPCControl>().npcControl;
-		if(yy != null) {
+		NPCControl npcControl = collider.transform.GetComponent<NPCControl>().npcControl;
+		if(npcControl != null) {
 			for (int i = 0; i < Npc.Length; i++) {
-				if(Npc[i] == yy.gameObject) return;
+				if(Npc[i] == npcControl.gameObject) return;
 			}
 		}
 
 		for (int i = 0; i < Npc.Length; i++) {
 			if(Npc[i] == null) {
 				Npc[i] = collider.gameObject;
-				if(xx!= null) {
-					xx.shakeTime = 0;
-                    xx.viewshakeR.enabled = false;
-					xx.isSeeTV = true;
+				if(runUp!= null) {
+					runUp.shakeTime = 0;
+                    runUp.viewshakeR.enabled = false;
+					runUp.isSeeTV = true;
 				}
 				NPCControl con =Npc[i].GetComponent<NPCControl>();
 				con.isSeeTV = true;

@@ -40,10 +40,10 @@ public class RespomseAera : MonoBehaviour {
                    }
                }
                
-			   NPCControl yy = other.GetComponent<NPCControl>();
-			   NPCRunUp xx = other.GetComponent<NPCRunUp>();
-			   if(yy == null) return;
-			   if(yy.modelIsReally || (yy.m_isRunningUp && xx.shakeTime != 0) ) {
+			   NPCControl control = other.GetComponent<NPCControl>();
+			   NPCRunUp runUp = other.GetComponent<NPCRunUp>();
+			   if(control == null) return;
+			   if(control.modelIsReally || (control.m_isRunningUp && runUp.shakeTime != 0) ) {
 				    target.SendMessage("NpcOnTriggerEnter2D", other);
 			   }
 			  
