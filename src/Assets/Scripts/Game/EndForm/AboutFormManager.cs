@@ -6,11 +6,11 @@ public class AboutFormManager
 
 	public void OpenForm()
 	{
-		DownLoadCallback callback = new DownLoadCallback(ShopCallBack);
+		DownLoadCallback callback = new DownLoadCallback(AboutCallBack);
         Global.UIMgr.OpenPanelView("AboutForm", callback);
 	}
 	
-	private void ShopCallBack(GameObject obj)
+	private void AboutCallBack(GameObject obj)
 	{
         if (Global.UIMgr.Forms.ContainsKey("AboutForm"))
         {

@@ -6,11 +6,11 @@ public class CartoonFormManager
 
 	public void OpenForm()
 	{
-		DownLoadCallback callback = new DownLoadCallback(ShopCallBack);
+		DownLoadCallback callback = new DownLoadCallback(CartoonCallBack);
         Global.UIMgr.OpenPanelView("CartoonForm", callback);
 	}
 	
-	private void ShopCallBack(GameObject obj)
+	private void CartoonCallBack(GameObject obj)
 	{
         if (Global.UIMgr.Forms.ContainsKey("CartoonForm"))
         {
