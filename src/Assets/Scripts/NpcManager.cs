@@ -32,23 +32,23 @@ public class NpcManager
 	}
     private void LoadNpcResource(GameObject npcObj, CStructs.NpcTypeDetailInfo npcTypeInfo)
     {
-        NPCControl x = null;
-        NPCRunUp x2 = null;
+        NPCControl control = null;
+        NPCRunUp runUp = null;
         npcObj = Global.CNPCMgr.getNewModel2(npcObj);
         if (npcObj == null)
         {
             Debug.LogError("Load NPC出错");
         }
-        x = npcObj.GetComponent<NPCControl>();
-        x2 = npcObj.GetComponent<NPCRunUp>();
-        x.npcTypeInfo = npcTypeInfo;
+        control = npcObj.GetComponent<NPCControl>();
+        runUp = npcObj.GetComponent<NPCRunUp>();
+        control.npcTypeInfo = npcTypeInfo;
         if (npcTypeInfo.CameraId != 0)
         {
             npcObj.SetActive(false);
         }
         else
         {
-            x.Init();
+            control.Init();
         }
 
         for (int i = 0; i < NpcModel.Length; i++)
@@ -56,8 +56,8 @@ public class NpcManager
             if (NpcModel[i] == null)
             {
                 NpcModel[i] = npcObj;
-                npcControl[i] = x;
-                npcRunUp[i] = x2;
+                npcControl[i] = control;
+                npcRunUp[i] = runUp;
                 break;
             }
         }
