@@ -37,7 +37,7 @@ public class LockedDoor : MonoBehaviour
     }
     void OnGUI()
     {
-        if (m_State != 1) return;
+        if (m_State != (int)global::State.OPENING) return;
     }
 
     public void Telport()
@@ -67,7 +67,7 @@ public class LockedDoor : MonoBehaviour
     public void SetState(int s)
     {
         m_State = s;
-        if (s == 2)
+        if (s == (int)global::State.OPENED)
         {
             smalldoor.transform.localPosition = new Vector3(smalldoor.transform.localPosition.x, smalldoor.transform.localPosition.y + 1.42f, smalldoor.transform.localPosition.z);
         }
