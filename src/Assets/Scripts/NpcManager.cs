@@ -4,9 +4,9 @@ using UnityEngine;
 
 public class NpcManager
 {
-	public GameObject[] NpcModel = new GameObject[20];
-	public NPCControl[] npcControl = new NPCControl[20];
-	public NPCRunUp[] npcRunUp = new NPCRunUp[20];
+	public GameObject[] NpcModel = new GameObject[ConstPreference.MAX_NPC_COUNT];
+	public NPCControl[] npcControl = new NPCControl[ConstPreference.MAX_NPC_COUNT];
+	public NPCRunUp[] npcRunUp = new NPCRunUp[ConstPreference.MAX_NPC_COUNT];
     public MeshCamera meshCamera;   //mesh模型，用于渲染NPC为黑色模式
 	private UnityEngine.Object tempObj;
 	public List<GameObject> AddObjectForScene = new List<GameObject>();
@@ -65,14 +65,14 @@ public class NpcManager
 
 	public void DestroyNpcModel()
 	{
-		for (int i = 0; i < 20; i++) {
+		for (int i = 0; i < ConstPreference.MAX_NPC_COUNT; i++) {
 			if(NpcModel[i]!= null) {
                 UnityEngine.Object.Destroy(NpcModel[i]);
 			}
 		}
-		npcControl = new NPCControl[20];
-		npcRunUp = new NPCRunUp[20];
-		NpcModel = new GameObject[20];
+		npcControl = new NPCControl[ConstPreference.MAX_NPC_COUNT];
+		npcRunUp = new NPCRunUp[ConstPreference.MAX_NPC_COUNT];
+		NpcModel = new GameObject[ConstPreference.MAX_NPC_COUNT];
 
 		int AddObjectCount = AddObjectForScene.Count;
 		for(int i = 0;i < AddObjectCount;i++) {
@@ -101,7 +101,7 @@ public class NpcManager
     {
         if (ChangeLong)
         {
-            for (int i = 0; i < 20; i++)
+            for (int i = 0; i < ConstPreference.MAX_NPC_COUNT; i++)
             {
                 if (npcControl[i] != null && npcControl[i].npcType !=NpcType.npc_Dog)
                 {
@@ -113,7 +113,7 @@ public class NpcManager
         }
         else
         {
-            for (int i = 0; i < 20; i++)
+            for (int i = 0; i < ConstPreference.MAX_NPC_COUNT; i++)
             {
                 if (npcControl[i] != null && npcControl[i].npcType != NpcType.npc_Dog)
                 {
@@ -140,7 +140,7 @@ public class NpcManager
         if (!Global.RoleMgr.isDogFoundState && isViewChangeLong && !isDogTemp)//发现后 给他时间 让他是视距变长的
         {
             isDogTemp = true;
-            viewChangeLongTime = 10;
+            viewChangeLongTime = ConstPreference.NPC_VIEW_LONG_TIME;
         }
         if (viewChangeLongTime>0 && viewChangeLongTime<1000)
         {
@@ -156,7 +156,7 @@ public class NpcManager
     {
         if (isStop)
         {
-            for (int i = 0; i < 20; i++)
+            for (int i = 0; i < ConstPreference.MAX_NPC_COUNT; i++)
             {
                 GameObject o = NpcModel[i];
                 if (o != null)
