@@ -272,7 +272,7 @@ public class RoleManager
         }
         isCanBoxNext = false;
         roleControl.usToolByBox(true, false);
-        useBoxLastTime = 15;
+        useBoxLastTime = ConstPreference.USE_BOX_LASTTIME;
         if (isBought)
         {
             Global.CRole.ToolsThrowCount++;
@@ -327,7 +327,7 @@ public class RoleManager
     /// </summary>
     public void UpdateRolePath(Vector2 vector2)
     {
-        if (rolePath.Count < 200)
+        if (rolePath.Count < ConstPreference.ROLE_PATH_COUNT)
         {
             rolePath.Add(vector2);
         }
@@ -343,7 +343,7 @@ public class RoleManager
         Global.EasyTouchFormMgr.setRadialSpriteActive(isAdd);
         if (isAdd)
         {
-            roleControl.AddSpeed = 1.5f;
+            roleControl.AddSpeed = ConstPreference.MAX_ROLE_ADD_SPEED;
         }
         else
         {
