@@ -10,7 +10,7 @@ public class CPlayer
     private float m_PlayerPosY;
     private Vector2 m_PlayerDirection = new Vector2(1, 1);
     private bool m_Passed;
-    private ToolsInfo[] tools = new ToolsInfo[8];    //持有道具数量
+    private ToolsInfo[] tools = new ToolsInfo[ConstPreference.TOOLS_TOTAL_NUMBER];    //持有道具数量
     private int money;   // 总金币
     private LevelInfo[] m_LevelInfo = new LevelInfo[1];   // 当前所在位置的角色信息
     public int MaxLevelPass;    // 最大已通过关卡数
@@ -27,7 +27,7 @@ public class CPlayer
     public void Init()
     {
         CountHideItemNum();
-        for (int i = 0; i < 8; i++)
+        for (int i = 0; i < ConstPreference.TOOLS_TOTAL_NUMBER; i++)
         {
             ToolsInfo[i].toolsId = i;
         }
@@ -53,7 +53,7 @@ public class CPlayer
     public void CountHideItemNum()
     {
         GetTreasureCount = 0;
-        for (int i = 0; i < 30; i++)
+        for (int i = 0; i < ConstPreference.MAX_PASS_COUNT; i++)
          {
              for (int j = 0; j < 4; j++)
              {

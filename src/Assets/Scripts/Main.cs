@@ -137,7 +137,7 @@ public class Main : MonoBehaviour
         if (!isExit2)
         {
             string attackCounts = string.Empty;
-            for (int i = 0; i < 30; i++)
+            for (int i = 0; i < ConstPreference.MAX_PASS_COUNT; i++)
             {
                 attackCounts += i < 9 ? "0" + (i + 1).ToString() + "0" : (i + 1).ToString() + "0";
             }
@@ -159,7 +159,7 @@ public class Main : MonoBehaviour
         if (!isExit4)
         {
             string attackCounts = string.Empty;
-            for (int i = 0; i < 30; i++)
+            for (int i = 0; i < ConstPreference.MAX_PASS_COUNT; i++)
             {
                 attackCounts += i < 9 ? "0" + (i + 1).ToString() + "0" : (i + 1).ToString() + "0";
             }
