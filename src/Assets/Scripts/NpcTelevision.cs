@@ -122,7 +122,7 @@ public class NpcTelevision : MonoBehaviour {
         TVeffect.enabled = true;
         responArea.enabled = true;
         Global.audioMgr.PlayAudio("tv", true, true);
-        Invoke("OnCloseTV", 50);
+        Invoke("OnCloseTV", ConstPreference.TV_LAST_TIME);
     }
 	void NpcOnTriggerEnter2D(Collider2D collider)
 	{

@@ -28,7 +28,7 @@ public class RobotDart : MonoBehaviour {
             gameObject.transform.localPosition.x, gameObject.transform.localPosition.y, Global.SceneMgr.getMapZ(
             gameObject.transform.localPosition.x, gameObject.transform.localPosition.y + 0.55f));
 
-        if (Vector2.Distance(firstPosition, new Vector2(gameObject.transform.localPosition.x, gameObject.transform.localPosition.y)) > 3.0f)
+        if (Vector2.Distance(firstPosition, new Vector2(gameObject.transform.localPosition.x, gameObject.transform.localPosition.y)) > ConstPreference.ROBOT_DART_FLY_DISTANCE)
         {
             //超过了距离，和地面碰撞一致
             DestroyThisObj();
