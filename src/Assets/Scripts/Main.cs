@@ -60,8 +60,6 @@ public class Main : MonoBehaviour
 
 			Application.targetFrameRate=60;
 			
-			int height = Screen.height;
-			float sc = height / 100.0f;
             this.camera.orthographicSize = 2.4f;
 			
 			
