@@ -9,8 +9,7 @@ public class PauseForm : MonoBehaviour
     public void Init()
     {
         Global.EasyTouchFormMgr.CloseNewjoystick();
-        int[] i = Global.CRole.HideGoodsInLevel;
-        ChangeHideObj(i);
+        ChangeHideObj(Global.CRole.HideGoodsInLevel);
         LimeiAd limei = Camera.main.GetComponent<LimeiAd>();
         if (limei != null && limei.enabled)
         {
@@ -30,7 +29,6 @@ public class PauseForm : MonoBehaviour
     void OnReStart()
     {
         Pause.isPause = false;
-        string num = Global.SceneMgr.SceneNameNow;
         string nums = Global.CRole.LevelInfo[0].PlayingLevel + "-1";
         Global.SceneMgr.SceneInit(nums, new Vector3(100f, 100f, 100f),true);
         Global.PauseFormMgr.CloseForm();
