@@ -156,8 +156,7 @@ public class NPCControl : MonoBehaviour
 
     void sUpdate()
     {
-        Vector3 pppp = new Vector3(this.transform.localPosition.x, this.transform.localPosition.y, Global.SceneMgr.getMapZ(this.transform.localPosition.x, this.transform.localPosition.y));
-        this.transform.localPosition = pppp;
+        this.transform.localPosition = new Vector3(this.transform.localPosition.x, this.transform.localPosition.y, Global.SceneMgr.getMapZ(this.transform.localPosition.x, this.transform.localPosition.y));
     }
 
     void Start()
@@ -171,8 +170,7 @@ public class NPCControl : MonoBehaviour
 		if(Pause.isStop)
 			return;
 
-		Vector3 pppp = new Vector3(this.transform.localPosition.x, this.transform.localPosition.y, Global.SceneMgr.getMapZ(this.transform.localPosition.x, this.transform.localPosition.y));
-		this.transform.localPosition = pppp;
+		this.transform.localPosition = new Vector3(this.transform.localPosition.x, this.transform.localPosition.y, Global.SceneMgr.getMapZ(this.transform.localPosition.x, this.transform.localPosition.y));
 
         if (isNpcStopMoving)//Npc停止运动时(发现玩家运动)
         {
