@@ -153,8 +153,7 @@ public class NPCRunUp : MonoBehaviour
     void Update()
     {
         if (Pause.isStop) return;
-        Vector3 v3 = new Vector3(TheRunNpc.transform.localPosition.x, TheRunNpc.transform.localPosition.y, Global.SceneMgr.getMapZ(TheRunNpc.transform.localPosition.x, TheRunNpc.transform.localPosition.y));
-        TheRunNpc.transform.localPosition = v3;
+        TheRunNpc.transform.localPosition = new Vector3(TheRunNpc.transform.localPosition.x, TheRunNpc.transform.localPosition.y, Global.SceneMgr.getMapZ(TheRunNpc.transform.localPosition.x, TheRunNpc.transform.localPosition.y));
         if (isRobot)
         {
             float ang = 0;

@@ -272,8 +272,7 @@ public class RoleControl : MonoBehaviour {
 		Global.CRole.PlayerPosX = transform.localPosition.x;
 		Global.CRole.PlayerPosY = transform.localPosition.y;
 
-		Vector3 tempPos = new Vector3 (transform.localPosition.x, transform.localPosition.y, Global.SceneMgr.getMapZ(transform.localPosition.x, transform.localPosition.y));
-		transform.localPosition = tempPos;
+		transform.localPosition = new Vector3 (transform.localPosition.x, transform.localPosition.y, Global.SceneMgr.getMapZ(transform.localPosition.x, transform.localPosition.y));
 
 		if (m_isCalculateGuideTreasure) {
 			if (Vector2.Distance(m_TreasureFirst, new Vector2 (transform.localPosition.x, transform.localPosition.y)) >= 1.0f) {
