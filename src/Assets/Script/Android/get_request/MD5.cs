@@ -22,9 +22,7 @@ public class MD5
         {
             MD5CSP = new MD5CryptoServiceProvider();
         }
-        string Re = null;
         byte[] Data = Encoding.UTF8.GetBytes((BuildStr + MD5Key).Trim());
-        Re = System.BitConverter.ToString(MD5CSP.ComputeHash(Data)).Replace("-", string.Empty);
-        return Re.ToLower();
+        return System.BitConverter.ToString(MD5CSP.ComputeHash(Data)).Replace("-", string.Empty).ToLower();
     }
 }
