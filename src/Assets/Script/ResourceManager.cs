@@ -6,20 +6,20 @@ public class ResourceManager
 {
     private MonoBehaviour mMono;
     public WWW LoadingObj;
-    public string[] FormName = new string[20];
+    public string[] FormName = new string[ConstPreference.MAX_LOAD_RESOURCE_COUNT];
 
     public void LoadResource (bool isGUI,string path,string resourceName,DownLoadCallback callBack,bool isLoading=false)
     {
         if(isGUI)
         {
-            for (int i = 0; i < 20; i++)
+            for (int i = 0; i < ConstPreference.MAX_LOAD_RESOURCE_COUNT; i++)
             {
                 if (FormName!=null&&FormName[i] == resourceName)
                 {
                     return;
                 }
             }
-            for (int i = 0; i < 20; i++)
+            for (int i = 0; i < ConstPreference.MAX_LOAD_RESOURCE_COUNT; i++)
             {
                 if (FormName[i] == string.Empty ||FormName[i]==null)
                 {

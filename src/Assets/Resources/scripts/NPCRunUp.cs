@@ -824,7 +824,7 @@ public class NPCRunUp : MonoBehaviour
         shieldFightObj = obj;
         Global.NpcMgr.AddObjectForScene.Add(shieldFightObj);
         shieldFightObj.transform.position = transform.position;
-        Invoke("ShieldFightLater", 5f);
+        Invoke("ShieldFightLater", ConstPreference.SHIELD_LAST_TIME);
     }
     void ShieldFightLater()
     {
@@ -855,7 +855,7 @@ public class NPCRunUp : MonoBehaviour
     {
         shootDart = Global.ResourceMgr.LoadByResource("Prefabs/Model/", "Dart");
         shootDart.SetActive(false);
-        InvokeRepeating("Shootting", 0f, 0.5f);
+        InvokeRepeating("Shootting", 0f, ConstPreference.ROBOT_SHOOT_SPEED);
     }
     void Shootting()
     {
@@ -895,7 +895,7 @@ public class NPCRunUp : MonoBehaviour
     void RobotOnTriggerEnter()
     {
         isShootStop = true;
-        InvokeRepeating("Shootting", 0f, 0.5f);
+        InvokeRepeating("Shootting", 0f, ConstPreference.ROBOT_SHOOT_SPEED);
     }
     void ShootAreaHint()
     {

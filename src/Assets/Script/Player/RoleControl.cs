@@ -264,7 +264,7 @@ public class RoleControl : MonoBehaviour {
 			UseToolsByPowderBox(false);
 		}
 
-		if (Vector2.Distance (firstPosition, new Vector2 (transform.localPosition.x, transform.localPosition.y)) >= 0.3f) {
+		if (Vector2.Distance (firstPosition, new Vector2 (transform.localPosition.x, transform.localPosition.y)) >= ConstPreference.ROLE_PATH_DISTANCE) {
 			firstPosition = new Vector2(transform.localPosition.x, transform.localPosition.y);
 			Global.RoleMgr.UpdateRolePath(firstPosition);
 		}

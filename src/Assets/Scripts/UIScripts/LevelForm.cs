@@ -252,7 +252,7 @@ public class LevelForm : MonoBehaviour
         }
 		
 
-        if (Global.CRole.MaxLevelPass == 30)
+        if (Global.CRole.MaxLevelPass == ConstPreference.MAX_PASS_COUNT)
         {
             return;
         }

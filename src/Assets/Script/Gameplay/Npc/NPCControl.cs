@@ -106,28 +106,28 @@ public class NPCControl : MonoBehaviour
         switch (npcType)
         {
             case NpcType.npc_ZhenCha:
-                m_moveShakeAngle = 30f;
-                m_moveShakeTime = 1f;
+                m_moveShakeAngle = ConstPreference.MOVE_SHAKE_ANGLE_ZHENCHA;
+                m_moveShakeTime = ConstPreference.MOVE_SHAKE_SPEED_ZHENCHA;
                 break;
             case NpcType.npc_Nor:
-                m_moveShakeAngle = 40f;
-                m_moveShakeTime = 1f;
+                m_moveShakeAngle = ConstPreference.MOVE_SHAKE_ANGLE_NORMAL;
+                m_moveShakeTime = ConstPreference.MOVE_SHAKE_SPEED_NORMAL;
 
                 mAnimNpc["Take walk"].speed = 1.4f;
                 break;
             case NpcType.npc_Woman:
-                m_moveShakeAngle = 45f;
-                m_moveShakeTime = 1f;
+                m_moveShakeAngle = ConstPreference.MOVE_SHAKE_ANGLE_WOMAN;
+                m_moveShakeTime = ConstPreference.MOVE_SHAKE_SPEED_WOMAN;
 
                 break;
             case NpcType.npc_Dog:
-                m_moveShakeAngle = 45f;
-                m_moveShakeTime = 1f;
+                m_moveShakeAngle = ConstPreference.MOVE_SHAKE_ANGLE_DOG;
+                m_moveShakeTime = ConstPreference.MOVE_SHAKE_SPEED_DOG;
 
                 break;
             case NpcType.npc_Robot:
-                m_moveShakeAngle = 45f;
-                m_moveShakeTime = 1f;
+                m_moveShakeAngle = ConstPreference.MOVE_SHAKE_ANGLE_ROBOT;
+                m_moveShakeTime = ConstPreference.MOVE_SHAKE_SPEED_ROBOT;
                 mAnimNpc["Take walk"].speed = 1.2f;
                 break;
             default:
@@ -323,7 +323,7 @@ public class NPCControl : MonoBehaviour
 				angle = 360f - Vector3.Angle(Vector3.up, new Vector3(deltaX, deltaY, 0f));
             }
 
-		    const float dur = 0.6f;
+		    const float dur = ConstPreference.MAX_NPC_MOVE_ROTATE_TIME;
             npcTweRot = UITweener.Begin<TweenRotation>(npcTweRot.gameObject, dur);
             viewTweRot = UITweener.Begin<TweenRotation>(viewTweRot.gameObject, dur);
 
@@ -370,7 +370,7 @@ public class NPCControl : MonoBehaviour
         {
             mAnimNpc.Play("Take stand");
             isMovePause = false;
-            Invoke("TweenPositionReturn", 4);
+            Invoke("TweenPositionReturn", ConstPreference.NPC_MOVE_PAUSE_TIME);
 
             return;
         }
@@ -1243,7 +1243,7 @@ public class NPCControl : MonoBehaviour
         }
         Global.NpcMgr.DestroyShadow(moneyCollider.gameObject);
 		Global.MainFormMgr.HidePickUp();
-        Invoke("NeedleLater", 5);
+        Invoke("NeedleLater", ConstPreference.TOOL_MAX_NEEDLE_FAINT_TIME);
     }
 
     void NeedleLater()
