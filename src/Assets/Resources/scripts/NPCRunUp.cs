@@ -153,8 +153,7 @@ public class NPCRunUp : MonoBehaviour
     void Update()
     {
         if (Pause.isStop) return;
-        Vector3 v3 = new Vector3(TheRunNpc.transform.localPosition.x, TheRunNpc.transform.localPosition.y, Global.SceneMgr.getMapZ(TheRunNpc.transform.localPosition.x, TheRunNpc.transform.localPosition.y));
-        TheRunNpc.transform.localPosition = v3;
+        TheRunNpc.transform.localPosition = new Vector3(TheRunNpc.transform.localPosition.x, TheRunNpc.transform.localPosition.y, Global.SceneMgr.getMapZ(TheRunNpc.transform.localPosition.x, TheRunNpc.transform.localPosition.y));
         if (isRobot)
         {
             float ang = 0;
@@ -825,7 +824,7 @@ public class NPCRunUp : MonoBehaviour
         shieldFightObj = obj;
         Global.NpcMgr.AddObjectForScene.Add(shieldFightObj);
         shieldFightObj.transform.position = transform.position;
-        Invoke("ShieldFightLater", 5f);
+        Invoke("ShieldFightLater", ConstPreference.SHIELD_LAST_TIME);
     }
     void ShieldFightLater()
     {
@@ -856,7 +855,7 @@ public class NPCRunUp : MonoBehaviour
     {
         shootDart = Global.ResourceMgr.LoadByResource("Prefabs/Model/", "Dart");
         shootDart.SetActive(false);
-        InvokeRepeating("Shootting", 0f, 0.5f);
+        InvokeRepeating("Shootting", 0f, ConstPreference.ROBOT_SHOOT_SPEED);
     }
     void Shootting()
     {
@@ -896,7 +895,7 @@ public class NPCRunUp : MonoBehaviour
     void RobotOnTriggerEnter()
     {
         isShootStop = true;
-        InvokeRepeating("Shootting", 0f, 0.5f);
+        InvokeRepeating("Shootting", 0f, ConstPreference.ROBOT_SHOOT_SPEED);
     }
     void ShootAreaHint()
     {
