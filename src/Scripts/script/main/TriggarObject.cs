@@ -3,7 +3,7 @@ using UnityEngine;
 // 触发对象
 public class TriggarObject : MonoBehaviour
 {
-    public bool flag1 = false;
+    public bool isRoleIn = false;
     public string aim;
     public string NeedID = string.Empty;
     private bool isPass = false;
@@ -38,12 +38,12 @@ public class TriggarObject : MonoBehaviour
     //触发事件 2 碰撞 宝箱
     void chest(MapEnterance a)
     {
-        flag1 = true;
+        isRoleIn = true;
         aim = a.aim;
     }
     void chestOff()
     {
-        flag1 = false;
+        isRoleIn = false;
     }
     //触发事件 3 碰撞 场景传送
     void teleport(MapEnterance me)
@@ -58,7 +58,7 @@ public class TriggarObject : MonoBehaviour
     //触发事件 隐藏物品点击
     void hideItem(MapEnterance me)
     {
-        flag1 = true;
+        isRoleIn = true;
         aim = me.aim;
     }
     //触发事件 通关点击
@@ -114,17 +114,17 @@ public class TriggarObject : MonoBehaviour
     //触发事件 钥匙点击
     void key(MapEnterance me)
     {
-        flag1 = true;
+        isRoleIn = true;
         aim = me.aim;
     }
     //触发事件 碰撞离开
     void moveAway()
     {
-        flag1 = false;
+        isRoleIn = false;
     }
     void keyAway()
     {
-        flag1 = false;
+        isRoleIn = false;
     }
     //触发事件 点击 隐藏物品 store
     void GetHidder()
@@ -133,7 +133,7 @@ public class TriggarObject : MonoBehaviour
         {
             return;
         }
-        if (flag1)
+        if (isRoleIn)
         {
             //隐藏物品音效
             Global.audioMgr.PlayAudio("HideItem", true);
@@ -156,7 +156,7 @@ public class TriggarObject : MonoBehaviour
         {
             return;
         }
-        if (flag1)
+        if (isRoleIn)
         {
             //触发宝箱音效
             Global.audioMgr.PlayAudio("HideItem", true); 
@@ -200,7 +200,7 @@ public class TriggarObject : MonoBehaviour
         {
             return;
         }
-        if (flag1)
+        if (isRoleIn)
         {
             switch (gameObject.GetComponent<MapEnterance>().eventType)
             {
