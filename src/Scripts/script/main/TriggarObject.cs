@@ -86,7 +86,7 @@ public class TriggarObject : MonoBehaviour
             {
                 return;
             }
-            if (ld.State != 2)
+            if (ld.State != (int)State.OPENED)
             {
                 ld.SetClick(true, me);
             }
