@@ -233,14 +233,14 @@ public class SceneDraw : MonoBehaviour
         NpcMsg[] npcs = obj.GetComponentsInChildren<NpcMsg>();
         for (int i = 0, count = npcs.Length; i < count; i++)
         {
-            CStructs.NpcTypeDetailInfo tssnit;
-            tssnit = new CStructs.NpcTypeDetailInfo();
+            CStructs.NpcTypeDetailInfo npcInfo;
+            npcInfo = new CStructs.NpcTypeDetailInfo();
             NpcBase mNpcBase = npcs[i].gameObject.GetComponent<NpcBase>();
-            tssnit.isAcrossWall = mNpcBase.isAcrossWall;
-            tssnit.moveSpeed = mNpcBase.moveSpeed;
-            tssnit.npcType = mNpcBase.m_npcType;
-            tssnit.pursueSpeed = mNpcBase.pursueSpeed;
-            tssnit.CameraId = mNpcBase.CameraId;
+            npcInfo.isAcrossWall = mNpcBase.isAcrossWall;
+            npcInfo.moveSpeed = mNpcBase.moveSpeed;
+            npcInfo.npcType = mNpcBase.m_npcType;
+            npcInfo.pursueSpeed = mNpcBase.pursueSpeed;
+            npcInfo.CameraId = mNpcBase.CameraId;
 
             Vector2[] temPath = npcs[i].path;
             int end = temPath.Length;
@@ -251,18 +251,18 @@ public class SceneDraw : MonoBehaviour
             {
                 flag = true;
             }
-            tssnit.isPause = false;
+            npcInfo.isPause = false;
             if (end >= 4 && temPath[end - 1] == temPath[end - 2] &&
                 temPath[end - 2] == temPath[end - 3])
             {
                 if (temPath[end - 3] == temPath[end - 4])
                 {
-                    tssnit.isPause2 = true;
+                    npcInfo.isPause2 = true;
                     end -= 3;
                 }
                 else
                 {
-                    tssnit.isPause = true;
+                    npcInfo.isPause = true;
                     end -= 2;
                 }
             }
@@ -274,17 +274,17 @@ public class SceneDraw : MonoBehaviour
                 samples.Add(new Vector2(-SceneManager.BlockWidth / 2 * (temp.x - temp.y) / 100, (0.37f + SceneManager.BlockHeight / 2 * (temp.y + temp.x) / 100)));
             }
 
-            tssnit.pathGather = samples;
-            tssnit.isCircle = flag;
-            tssnit.npcToolsType.isBoneEffective = mNpcBase.isBoneEffective;
-            tssnit.npcToolsType.isBoxEffective = mNpcBase.isBoxEffective;
-            tssnit.npcToolsType.isFlowerEffective = mNpcBase.isFlowerEffective;
-            tssnit.npcToolsType.isMedicineEffective = mNpcBase.isMedicineEffective;
-            tssnit.npcToolsType.isMoneyEffective = mNpcBase.isMoneyEffective;
-            tssnit.npcToolsType.isNeedleEffective = mNpcBase.isNeedleEffective;
-            tssnit.npcToolsType.isPoisonEffective = mNpcBase.isPoisonEffective;
-            tssnit.npcToolsType.isPretendEffective = mNpcBase.isPretendEffective;
-            Global.NpcMgr.LoadNpcModel(tssnit);
+            npcInfo.pathGather = samples;
+            npcInfo.isCircle = flag;
+            npcInfo.npcToolsType.isBoneEffective = mNpcBase.isBoneEffective;
+            npcInfo.npcToolsType.isBoxEffective = mNpcBase.isBoxEffective;
+            npcInfo.npcToolsType.isFlowerEffective = mNpcBase.isFlowerEffective;
+            npcInfo.npcToolsType.isMedicineEffective = mNpcBase.isMedicineEffective;
+            npcInfo.npcToolsType.isMoneyEffective = mNpcBase.isMoneyEffective;
+            npcInfo.npcToolsType.isNeedleEffective = mNpcBase.isNeedleEffective;
+            npcInfo.npcToolsType.isPoisonEffective = mNpcBase.isPoisonEffective;
+            npcInfo.npcToolsType.isPretendEffective = mNpcBase.isPretendEffective;
+            Global.NpcMgr.LoadNpcModel(npcInfo);
         }
 
         CameraData.LoadDataFormMap();
