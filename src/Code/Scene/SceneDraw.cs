@@ -226,7 +226,7 @@ public class SceneDraw : MonoBehaviour
         #endregion
 
         #region 加载房屋地板
-        LoadSceneDoors(y, x, deleteColliderList);
+        LoadSceneFloors(y, x, deleteColliderList);
         #endregion
 
         #region 加载Npc
@@ -319,7 +319,7 @@ public class SceneDraw : MonoBehaviour
     /// </summary>
     /// <param name="w"></param>
     /// <param name="h"></param>
-    private void LoadSceneDoors(int w, int h, ArrayList deleteColliderList)
+    private void LoadSceneFloors(int w, int h, ArrayList deleteColliderList)
     {
         float deltaTime = 0.8f / ((float)w * (float)h);
         for (int x = 0; x < w; x++)
