@@ -9,11 +9,11 @@ public class HelpFormManager {
 	/// </summary>
 	public void OpenForm(){
 	
-		DownLoadCallback callback = new DownLoadCallback(PauseCallBack);
+		DownLoadCallback callback = new DownLoadCallback(HelpCallBack);
 		Global.UIMgr.OpenPanelView("HelpForm",callback,false);
 	}
 	
-	private void PauseCallBack(GameObject obj){
+	private void HelpCallBack(GameObject obj){
 		if(Global.UIMgr.Forms.ContainsKey("HelpForm")){
 		       pf = Global.UIMgr.Forms["HelpForm"].gameObject.GetComponent<HelpForm>(); 
 		    }
