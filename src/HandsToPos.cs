@@ -26,8 +26,7 @@ public class HandsToPos : MonoBehaviour
 
     void Tween()
     {
-        float time = 0f;
-        time = Vector2.Distance(new Vector2(position[pos].x, position[pos].y), new Vector2(position[pos + 1].x, position[pos + 1].y)) / 180;
+        float time = Vector2.Distance(new Vector2(position[pos].x, position[pos].y), new Vector2(position[pos + 1].x, position[pos + 1].y)) / 180;
         tp = UITweener.Begin<TweenPosition>(tp.gameObject, time);
         tp.from = position[pos];
         tp.to = position[pos + 1];

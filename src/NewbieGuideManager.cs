@@ -122,8 +122,7 @@ public class NewbieGuideManager
     public Material ChangeAlphaByPixel(Texture2D textureTemp, List<CarveInfo> list)
     {
         bool widthForm = false;
-        int width = 0;
-        width = (int)(Screen.width / (Screen.height / 480f));
+        int width = (int)(Screen.width / (Screen.height / 480f));
         if ((float)Screen.width / (float)Screen.height < (800f / 480f))
         {
             widthForm = true;

@@ -21,7 +21,6 @@ public class RoadSignItem : MonoBehaviour
     {
         sprite = GetComponent<SpriteRenderer>();
         c = 0;
-        c = 0;
         isAdd = true;
         InvokeRepeating("Flash", 0, 0.06f);
     }
