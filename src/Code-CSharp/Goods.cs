@@ -85,8 +85,7 @@ public class Goods : MonoBehaviour
         Good[] gos = this.GetComponentsInChildren<Good>();
         foreach (var go in gos)
         {
-            int thisSub = go.num * go.cost;
-            totalCost = totalCost + thisSub;
+            totalCost = totalCost + go.num * go.cost;
         }
         costLabel.text = totalCost + string.Empty;
     }

@@ -136,8 +136,7 @@ public class SceneDraw : MonoBehaviour
                 ClickDoor clickDoor = subOb3.AddComponent<ClickDoor>();
                 clickDoor.target = mEnterTrig;
 
-                bool flag = Global.CRole.DoorUnlocked(enterances[i].aim);
-                if (flag)
+                if (Global.CRole.DoorUnlocked(enterances[i].aim))
                 {
                     aniDoor.Init();
                     touchDoor.ClickDoor();

@@ -354,8 +354,7 @@ public class HelpForm : MonoBehaviour{
 	
 	private void OnClickDownBtn(){//向下
 		if(manhua.gameObject.activeSelf){//漫画可见
-			string ss =manhua.spriteName.Substring(7,1);
-			int num = int.Parse(ss);
+			int num = int.Parse(manhua.spriteName.Substring(7,1));
 			num++;
 			if(num<=3){
 				manhua.spriteName = manhua.spriteName.Substring(0,7)+num;

@@ -76,7 +76,6 @@ public class MainForm : MonoBehaviour {
     {
         Global.MainFormMgr.ReSet();
 
-        string num = Global.SceneMgr.SceneNameNow;
         if (isNewScene)
         {
             timer.GetComponent<Timer>().Reset();
@@ -231,8 +230,7 @@ public class MainForm : MonoBehaviour {
         if (destroyobj != null)
         {
             destroyobj.GetComponent<PickUpItem>().sendToNpc();
-            bool iS = destroyobj.GetComponent<PickUpItem>().toolsIsBought;
-            if (!iS)//如果是没有被小偷买了的物品
+            if (!destroyobj.GetComponent<PickUpItem>().toolsIsBought)//如果是没有被小偷买了的物品
             {
                 switch (destroyobj.tag)
                 {

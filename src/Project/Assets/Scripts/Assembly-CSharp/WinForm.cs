@@ -217,7 +217,6 @@ public class WinForm : MonoBehaviour {
     void Level4(GameObject obj)
     {
         obj.transform.FindChild("rise4").gameObject.SetActive(true);
-        var str = obj.transform.FindChild("rise4").GetComponent<UISprite>().spriteName;
         if (obj.transform.FindChild("rise4").GetComponent<UISprite>().spriteName == "00015")
         {
             obj.transform.FindChild("rise4").GetComponent<UISprite>().spriteName = "00001";
@@ -577,7 +576,6 @@ public class WinForm : MonoBehaviour {
     void OnReStart()
     {
         Global.audioMgr.PlayAudio("btn", true, false);
-        string cashLevelNow = Global.SceneMgr.SceneNameNow;
         Global.WinFormMgr.CloseForm();
         Global.SceneMgr.SceneInit(Global.CRole.LevelInfo[0].PlayingLevel + "-1", new Vector3(100f, 100f, 100f), true);
     }
@@ -641,13 +639,11 @@ public class WinForm : MonoBehaviour {
         byte cashLevelNum = 0;
         if (cashLevelNow.Length == 3)
         {
-            int a = byte.Parse(cashLevelNow.Substring(0, 1)) + 1;
-            cashLevelNum = (byte)a;
+            cashLevelNum = (byte)(byte.Parse(cashLevelNow.Substring(0, 1)) + 1);
         }
         else
         {
-            int a = byte.Parse(cashLevelNow.Substring(0, 2)) + 1;
-            cashLevelNum = (byte)a;
+            cashLevelNum = (byte)(byte.Parse(cashLevelNow.Substring(0, 2)) + 1);
         }
         Global.LevelFormMgr.lf.OnLevelClick(cashLevelNum);
     }
@@ -658,13 +654,11 @@ public class WinForm : MonoBehaviour {
         byte cashLevelNum = 0;
         if (cashLevelNow.Length == 3)
         {
-            int a = byte.Parse(cashLevelNow.Substring(0, 1)) + 1;
-            cashLevelNum = (byte)a;
+            cashLevelNum = (byte)(byte.Parse(cashLevelNow.Substring(0, 1)) + 1);
         }
         else
         {
-            int a = byte.Parse(cashLevelNow.Substring(0, 2)) + 1;
-            cashLevelNum = (byte)a;
+            cashLevelNum = (byte)(byte.Parse(cashLevelNow.Substring(0, 2)) + 1);
         }
         Global.LevelFormMgr.lf.OnLevelClick(cashLevelNum);
 
