@@ -192,13 +192,13 @@ public class MainForm : MonoBehaviour {
     public void ShowPickUp(GameObject obj)
     {
         destroyobj = obj;
-        pickup.gameObject.SetActive(true);
+        pickup.SetActive(true);
         Vector3 vec = UICamera.currentCamera.ScreenToWorldPoint(Camera.main.WorldToScreenPoint(obj.transform.position));
         pickup.transform.position = new Vector3(vec.x, vec.y, pickup.transform.position.z);
     }
     public void HidePickUp()
     {
-        pickup.gameObject.SetActive(false);
+        pickup.SetActive(false);
     }
     public void OnReleaseSpeedUpBtn()
     {

@@ -39,7 +39,7 @@ public class GoodsForm : MonoBehaviour
 	}
 		void SetFalse (GameObject obj)
 		{
-				obj.gameObject.SetActive (false);
+				obj.SetActive (false);
 		}
 
 		public void Init (string pass,bool isGuide)
