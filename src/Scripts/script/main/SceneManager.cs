@@ -188,10 +188,10 @@ public class SceneManager
         Global.NpcMgr.DestroyNpcModel();
         if (mainObject != null)
         {
-            Transform layer1 = mainObject.transform.FindChild("BG").transform;
+            Transform layer1 = mainObject.transform.FindChild("BG");
             foreach (Transform child in layer1)
                 GameObject.Destroy(child.gameObject);
-            Transform layer2 = mainObject.transform.FindChild("GameObject").transform;
+            Transform layer2 = mainObject.transform.FindChild("GameObject");
             foreach (Transform child in layer2)
                 GameObject.Destroy(child.gameObject);
         }
