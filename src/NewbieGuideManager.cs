@@ -93,13 +93,13 @@ public class NewbieGuideManager
         }
     }
 
-    void DialogCallBack(GameObject GuideObj)
+    void DialogCallBack(GameObject obj)
     {
-        GuideObj.transform.parent = GameObject.Find("UI Root").transform;
-        GuideObj.SetActive(true);
-        GuideObj.transform.localPosition = new Vector3(0, 0, -0.1f);
-        GuideObj.transform.localScale = new Vector3(1, 1, 1);
-        dialog = GuideObj.GetComponent<Dialog>();
+        obj.transform.parent = GameObject.Find("UI Root").transform;
+        obj.SetActive(true);
+        obj.transform.localPosition = new Vector3(0, 0, -0.1f);
+        obj.transform.localScale = new Vector3(1, 1, 1);
+        dialog = obj.GetComponent<Dialog>();
         dialog.ShowDialog(DialogObj, DialogStr, DialogID, dialogType, DialogIsHaveBg, DialogIsHaveMe, DialogList);
     }
 
