@@ -288,7 +288,7 @@ namespace UnityEngine
         internal static string F3(float f) { return Fixed(f, 3); }
         static string Fixed(float f, int digits)
         {
-            return Math.Round((double)f, digits, MidpointRounding.AwayFromZero).ToString("F" + digits, CultureInfo.InvariantCulture);
+            return Math.Round(f, digits, MidpointRounding.AwayFromZero).ToString("F" + digits, CultureInfo.InvariantCulture);
         }
     }
 
