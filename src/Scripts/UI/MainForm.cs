@@ -76,7 +76,6 @@ public class MainForm : MonoBehaviour {
     {
         Global.MainFormMgr.ReSet();
 
-        string num = Global.SceneMgr.SceneNameNow;
         if (isNewScene)
         {
             timer.GetComponent<Timer>().Reset();
@@ -193,13 +192,13 @@ public class MainForm : MonoBehaviour {
     public void ShowPickUp(GameObject obj)
     {
         destroyobj = obj;
-        pickup.gameObject.SetActive(true);
+        pickup.SetActive(true);
         Vector3 vec = UICamera.currentCamera.ScreenToWorldPoint(Camera.main.WorldToScreenPoint(obj.transform.position));
         pickup.transform.position = new Vector3(vec.x, vec.y, pickup.transform.position.z);
     }
     public void HidePickUp()
     {
-        pickup.gameObject.SetActive(false);
+        pickup.SetActive(false);
     }
     public void OnReleaseSpeedUpBtn()
     {
@@ -231,8 +230,7 @@ public class MainForm : MonoBehaviour {
         if (destroyobj != null)
         {
             destroyobj.GetComponent<PickUpItem>().sendToNpc();
-            bool iS = destroyobj.GetComponent<PickUpItem>().toolsIsBought;
-            if (!iS)//如果是没有被小偷买了的物品
+            if (!destroyobj.GetComponent<PickUpItem>().toolsIsBought)//如果是没有被小偷买了的物品
             {
                 switch (destroyobj.tag)
                 {
